@@ -1,0 +1,1465 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using UsbHid;
+
+namespace UpdataFw2
+{
+    /// <summary>
+    /// Main window: loads a multi-chip package, switches the device into update mode and sends
+    /// every chip's image in checked chunks on a worker thread.
+    /// </summary>
+    public class HIDMainFrom : Form
+    {
+        private int currentXPosition;
+        private int currentYPosition;
+        private string[] after;
+        private string[] filenum;
+        private int[] cksums;
+        private string txtvid;
+        private string txtpid; private string txtappid;
+        private int[] icnum;
+        private bool beginmove = false;
+        FileStream hidDevice;
+        private GroupBox groupBox1;
+        private Label lbl_pid2;
+        private Label label4;
+        private Label lbl_fw;
+        private DMSkin.MetroDMButton btn_upfw_2;
+        private Label label7;
+        private Label lbl_vid2;
+        private Label label8;
+        private TextBox txt_File;
+        private Label label9;
+        private DMSkin.Controls.DMButtonClose btnClose;
+        private DMSkin.Controls.DMButtonMin btnCMin;
+        private Label label12;
+        private Label label1;
+        private Label lbl_fail;
+        private System.Windows.Forms.Timer timer1;
+        private System.Windows.Forms.Timer timer2;
+        private Label label2;
+        private Label label3;
+        private DMSkin.MetroDMButton btn_upFile;
+        private DMSkin.Controls.DMButton dmButton1;
+        private DMSkin.Metro.Controls.MetroProgressBar processBar1;
+        private DMSkin.Controls.DMProgressBar dmProgressBar1;
+        private DMSkin.Controls.DMButton btn_upfw;
+        UsbHidDevice uhid=null;
+       string file = "";
+        /// <summary>
+        /// Shared 63-byte mode-switch frame. Index 62 holds the checksum, and the frame is rebuilt
+        /// in full before each send.
+        /// </summary>
+        byte[] query = new byte[63];
+        int chank = 0;
+        int filenums = 0;
+        byte[] usb_Appqysa = null;
+        int timernum = 0;
+        int failSum = 0;
+        int zoSum = 0;
+        bool SecFalg = false;
+        List<string> byteList = new List<string>();
+        int exrro = 0;
+        private IContainer components = null;
+
+        private delegate void BTNUPDATE(int num);
+        private delegate void FlIETEST(string str, bool bol);
+        private delegate void PROCESSBAR(int max, int value);
+        private delegate void ProcessDelegate();
+        private delegate void SHOWMSG(string msg);
+        private delegate void TestTIMs();
+
+        public HIDMainFrom()
+        {
+            InitializeComponent();
+        }
+
+        private void timer2_Tick(object sender, EventArgs e)
+        {
+
+        }
+        private void HIDMainFrom_Load(object sender, EventArgs e)
+        {
+
+        }
+        #region USB接口方法
+        private void DeviceDataReceived(byte[] data)
+        {
+             
+        }
+        private void DeviceOnConnected()
+        {
+            
+        }
+        private void DeviceOnDisConnected()
+        {
+           
+        }
+        #endregion
+
+        /// <summary>
+        /// The form has no border, so dragging with the left button moves the window by the change
+        /// in the mouse position since the last move.
+        /// </summary>
+        private void HIDMainFrom_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                beginmove = true;
+                this.currentXPosition = MousePosition.X;
+                this.currentYPosition = MousePosition.Y;
+            }
+        }
+
+        private void HIDMainFrom_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (beginmove)
+            {
+                this.Left += MousePosition.X - currentXPosition;//根据鼠标X坐标确定窗体的左边坐标x
+                this.Top += MousePosition.Y - currentYPosition;//根据鼠标的Y坐标确定窗体的左边坐标Y
+                currentXPosition = MousePosition.X;
+                currentYPosition = MousePosition.Y;
+            }
+        }
+
+        /// <summary>
+        /// Ends the drag so that later mouse moves do not shift the window.
+        /// </summary>
+        private void HIDMainFrom_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                currentXPosition = 0;
+                currentYPosition = 0;
+                beginmove = false;
+            }
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void btnCMin_Click(object sender, EventArgs e)
+        {
+            this.WindowState = FormWindowState.Minimized;
+        }
+
+        private void btn_upFile_Click(object sender, EventArgs e)
+        {
+            uhid = null;
+            OpenFileDialog ofd = new OpenFileDialog();
+            ofd.Multiselect = true;
+            ofd.Filter = "dfu file|*.dfu|all file|*.*";
+            ofd.Title = "Please select dfu file";
+            if (ofd.ShowDialog() == DialogResult.OK)
+            {
+                file = ofd.FileName;
+            }
+            else
+            { return; }
+            this.txt_File.Text = (ofd.FileName);
+            string[] s = File.ReadAllLines(file, Encoding.Default);
+            string text_ss = "";
+            // Package layout by line: 1 version, 2 VID, 3 PID, 4 app ID, 6 chip count. The next
+            // count lines describe the chips, and all lines after them form the images.
+            int ssw = Convert.ToInt16(s[6].Split(':')[1]);
+            for (int i = 7 + ssw; i < s.Length; i++)
+            {
+                text_ss += s[i];
+            }
+            this.lbl_fw.Text = "";
+            after = s[1].Split(':');
+            this.lbl_fw.Text = (after[1]);
+            cksums = new int[ssw];
+            icnum = new int[ssw];
+            for (int i = 0; i < ssw; i++)
+            {
+                // A chip line looks like "name:02/1A2B". The hex after '/' is that chip's checksum
+                // (0x1A2B) and the hex between ':' and '/' is its chip number (2).
+                cksums[i] = Convert.ToInt32(s[i + 7].Split('/')[1], 16);
+            }
+            for (int i = 0; i < ssw; i++)
+            {
+                string str = s[i + 7].Split(':')[1];
+                icnum[i] = Convert.ToInt32(str.Split('/')[0], 16);
+            }
+            this.txtvid = s[2].Split(':')[1];
+            this.txtpid = s[3].Split(':')[1];
+            this.txtappid = s[4].Split(':')[1];
+            // The image lines are joined into one string and split on '=', giving one hex string
+            // per chip in the order they are sent.
+            filenum = text_ss.Split('=');
+            lbl_vid2.Text = txtvid;
+            lbl_pid2.Text = txtpid + "/" + txtappid;
+            int vp = Convert.ToInt32(txtvid, 16);
+            int pp = Convert.ToInt32(txtpid, 16);
+            int app = Convert.ToInt32(txtappid, 16);
+            btn_upfw.Enabled = false;
+            // Connection is tried first with VID and PID, then with VID and the app ID.
+            if (uhid == null)
+            {  //Vid Pid
+                uhid = new UsbHidDevice(vp,pp);
+                uhid.DataReceived += DeviceDataReceived;
+                uhid.OnConnected += DeviceOnConnected;
+                uhid.OnDisConnected += DeviceOnDisConnected;
+                uhid.Connect();
+            }
+            if (uhid.Connect())
+            {  //升级模式               
+                try
+                {
+                    // Byte 5 of feature report 0x60 picks the path. 0x00 enables the update button
+                    // at once, and 0x01 sends the switch command below.
+                    byte[] ss3 = uhid.GetFeatureReport(0x60);
+                    Thread.Sleep(5);
+                    if (ss3[5] == 0x00)
+                    {
+                        btn_upfw.Enabled = true;
+                    }
+                    if (ss3 == null)
+                    {
+                        while (ss3 == null)
+                        {
+                            ss3 = uhid.GetFeatureReport(0x60);
+                            Thread.Sleep(50);
+                        }
+                    }
+                    if (ss3[5] == 0x01)
+                    {
+                        //App模式 发送升级指令
+                        query[0] = 0x01;//app report ID
+                        query[1] = 0x0f;
+                        query[2] = 0x40;
+                        query[3] = 0x00;
+                        query[4] = 0x00;
+                        query[62] = 0;
+                        // Bytes 5 to 15 are zero and bytes 16 to 61 are 0x0A; index 62 holds the
+                        // checksum.
+                        for (int i = 5; i < 62; i++)
+                        {
+                            if (i < 16)
+                                query[i] = 0x00;
+                            else
+                                query[i] = 0x0A;
+                        }
+
+                        //计算checksum
+                        for (int i = 0; i < query.Length - 1; i++)
+                        {
+                            query[62] += query[i];
+                        }
+                        query[62] += 0x60;
+                        //发送升级指令
+                        uhid.SendFeatureReport(0x60, query);
+                        // The device is given a second before timer1 starts polling for it to
+                        // reconnect.
+                        Thread.Sleep(1000);
+                        timer1.Enabled = true;
+                    }
+                }
+                catch (Exception ep)
+                {
+                    MessageBox.Show(ep.ToString());
+                }
+
+            }
+            else
+            {
+                uhid = new UsbHidDevice(vp,app);
+                uhid.DataReceived += DeviceDataReceived;
+                uhid.OnConnected += DeviceOnConnected;
+                uhid.OnDisConnected += DeviceOnDisConnected;
+                uhid.Connect();
+                if (uhid.Connect())
+                {  //升级模式               
+                    byte[] ss3 = uhid.GetFeatureReport(0x60);
+                    Thread.Sleep(5);
+                    if (ss3[5] == 0x00)
+                    {
+                        btn_upfw.Enabled = true;
+                    }
+                    if (ss3 == null)
+                    {
+                        while (ss3 == null)
+                        {
+                            ss3 = uhid.GetFeatureReport(0x60);
+                            Thread.Sleep(50);
+                        }
+
+                    }
+                    if (ss3[5] == 0x01)
+                    {
+                        //App模式 发送升级指令
+                        query[0] = 0x01;//app report ID
+                        query[1] = 0x0f;
+                        query[2] = 0x40;
+                        query[3] = 0x00;
+                        query[4] = 0x00;
+                        query[62] = 0;
+                        for (int i = 5; i < 62; i++)
+                        {
+                            if (i < 16)
+                                query[i] = 0x00;
+                            else
+                                query[i] = 0x0A;
+                        }
+
+                        //计算checksum
+                        for (int i = 0; i < query.Length - 1; i++)
+                        {
+                            query[62] += query[i];
+                        }
+                        query[62] += 0x60;
+                        //发送升级指令
+                        uhid.SendFeatureReport(0x60, query);
+                        Thread.Sleep(1000);
+                        timer1.Enabled = true;
+                    }
+                }
+            }
+            return;
+        }
+
+        private void timer1_Tick_1(object sender, EventArgs e)
+        {
+            // Reopens by VID and PID on each tick and stops the timer once a connection succeeds,
+            // which also enables the update button.
+            uhid = null;
+            int vp = Convert.ToInt32(txtvid, 16);
+            int pp = Convert.ToInt32(txtpid, 16);
+            if (uhid == null)
+            {  //Vid Pid
+                uhid = new UsbHidDevice(vp, pp);
+                uhid.DataReceived += DeviceDataReceived;
+                uhid.OnConnected += DeviceOnConnected;
+                uhid.OnDisConnected += DeviceOnDisConnected;
+                uhid.Connect();
+            }
+            if (uhid.Connect())
+            {
+                btn_upfw.Enabled = true;
+                timer1.Enabled = false;
+            }
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            byte[] bby = uhid.GetFeatureReport(96);
+            label1.Visible = false;
+        }
+
+        private void btn_upfw_Click(object sender, EventArgs e)
+        {
+            filenums = 0;
+            chank = 0;
+            label1.Visible = false;
+            lbl_fail.Visible = false;
+            this.Invoke(new BTNUPDATE(UpdateFwBool), 0);
+            // The transfer runs on a background thread so the form stays responsive and the thread
+            // does not keep the process alive on exit.
+            Thread thr = new Thread(new ParameterizedThreadStart(UpdateProcess));
+            thr.IsBackground = true;
+            thr.Start();
+        }
+        //loop
+        private void UpdateProcess(object obj)
+        {
+            exrro=0;
+            byteList.Clear();
+            // Every control change from the worker thread goes through Invoke, because WinForms
+            // controls may only be touched on their own thread.
+            this.Invoke(new BTNUPDATE(UpdateFwBool), 3);
+            int vp =Convert.ToInt32(txtvid, 16);
+            int pp = Convert.ToInt32(txtpid, 16);
+            int app = Convert.ToInt32(txtappid, 16);
+            byte[] by1 = new byte[63];
+            byte[] by2 = new byte[63];
+            byte[] usb = new byte[1087]; int cks = 0;
+            byte[] Usb_Appprogram = null;
+            byte[] usb_Appqysa = new byte[1088];
+            //第几个HT文件
+            Thread.Sleep(50);
+            // Chips are sent strictly one after another; each pass resets the poll counter and
+            // rebuilds the chunk list.
+            for (int i1 = 0; i1 < filenum.Length; i1++)
+            {
+                timernum = 0;
+                byteList.Clear();
+                filenums++;
+                string flien = filenums.ToString() + "/" + filenum.Length;
+                // Header and status reports for a chip use report ID 0x60 plus that chip's number
+                // from the package file, so chip 2 talks on 0x62.
+                int rupp = 0x60 + icnum[i1];
+                //第一步
+                by1[0] = 0x02;//app report ID
+                by1[1] = 0x0f;
+                by1[2] = 0x40;
+                by1[3] = 0x00;
+                by1[4] = 0x00;
+                by1[62] = 0;
+                for (int i = 5; i < 62; i++)
+                {
+                    if (i < 16)
+                    {
+                        by1[i] = 0x00;
+                    }
+                    else
+                        by1[i] = 0x0A;
+                }
+                // Each chip image is cut into 2048-character pieces; two hex digits make one byte,
+                // so each piece becomes one 1024-byte chunk. A 5000-character image gives 3 pieces
+                // of 2048, 2048 and 904 characters.
+                string[] bytessss = getstr(filenum[i1], 2048);
+                // Chunk count goes out little-endian in bytes 11 and 12; 300 chunks gives 0x2C
+                // then 0x01.
+                by1[11] = (byte)(bytessss.Length & 0xff);
+                by1[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                // Checksum is the byte sum of bytes 0 to 61, which wraps at 256 because the slot
+                // is a byte, plus the report ID.
+                for (int i = 0; i < by1.Length - 1; i++)
+                {
+                    by1[62] += by1[i];
+                    if (by1[62] > 255)
+                        by1[62] -= 255;
+                }
+                by1[62] += (byte)rupp;
+                if (by1[62] > 255)
+                    by1[62] -= 255;
+
+            // A device error reply jumps back here to resend this chip's header with the same
+            // chunk count.
+            A: uhid.SendFeatureReport((byte)rupp, by1);
+                Thread.Sleep(10);
+                //第二步
+                //读取USB 判断第一次状态
+                try
+                {
+                    if (uhid != null)
+                    { 
+                    usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                    Thread.Sleep(10);
+                    byteList.AddRange(bytessss);
+                    }
+                }
+                catch
+                {
+                    return;
+                }
+                // A null reply means no report came back; the device is reopened by VID and PID
+                // and polled until it answers, and after 100 tries the app restarts.
+                if (usb_Appqysa == null)
+                {
+                    timernum++;
+                    while (usb_Appqysa == null)
+                    {
+                        timernum++;
+                        uhid = new UsbHidDevice(vp,pp);
+                        uhid.DataReceived += DeviceDataReceived;
+                        uhid.OnConnected += DeviceOnConnected;
+                        uhid.OnDisConnected += DeviceOnDisConnected;
+                        uhid.Connect();
+                        Thread.Sleep(10);
+                        usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                        Thread.Sleep(10);
+                        byteList.AddRange(bytessss);
+                        if (timernum == 100)
+                        {
+                            if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
+                            {
+
+                                timernum = 0;
+                                // Both dialog results lead to the same step: the app exits and a
+                                // new instance is started from the same executable.
+                                Application.Exit();
+                                System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+
+                            }
+                            else
+                            {
+                                timernum = 0;
+                                Application.Exit();
+                                System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+
+                            }
+                            return;
+
+                        }
+                    }
+                }
+                while (true)
+                {
+                    // Byte 0 must echo this chip's report ID and byte 2 must be 0x02 before any
+                    // chunk is sent; 0x03 and 0x01 in byte 2 lead to the branches below.
+                    if (usb_Appqysa[0] == (byte)rupp && usb_Appqysa[2] == 0x02)
+                    {
+                        for (int i5 = 0; i5 < bytessss.Length; i5++)
+                        {
+                            timernum = 0;
+                            cks = 0;
+                            // Each chunk frame is a 63-byte header followed by 1024 data bytes,
+                            // 1087 in all; a new array keeps slot 62 at zero while the sum is
+                            // taken.
+                            usb = new byte[1087];
+                            usb[0] = 0x03;//app report ID
+                            usb[1] = 0x0f;
+                            usb[2] = 0x40;
+                            usb[3] = 0x04;
+                            usb[4] = 0x00;
+                            //包序号
+                            for (int i = 5; i < 62; i++)
+                            {
+                                if (i < 16)
+                                {
+                                    usb[i] = 0x00;
+                                }
+                                else
+                                    usb[i] = 0x0A;
+                            }
+
+                            //包序号2个字节为9，10
+                            usb[9] = (byte)(i5 & 0xff);
+                            usb[10] = (byte)((i5 >> 8) & 0xff);
+                            usb[11] = (byte)(bytessss.Length & 0xff);
+                            usb[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                            //数据总长度
+                            Usb_Appprogram = StrToHexByte(bytessss[i5]);
+                            for (int i = 0; i < 1024; i++)
+                            {
+                                usb[i + 63] = Usb_Appprogram[i];
+                            }
+
+                            //计算checksum
+                            for (int i = 0; i < usb.Length; i++)
+                            {
+                                cks += usb[i];
+                                if (cks > 255)
+                                {
+                                    cks = cks - 255;
+                                }
+
+                            }
+                            // Chunk data goes on report ID 0x70 plus the chip number, apart from
+                            // the 0x60-based status ID.
+                            int sd = 0x70 + icnum[i1];
+                            usb[62] = (byte)(cks + sd);
+                            //发送数据   
+                            uhid.SendFeatureReport((byte)sd, usb);
+                            //校验数据
+                            by2[0] = 0x04;
+                            by2[1] = 0x0f;
+                            by2[2] = 0x40;
+                            by2[3] = 0x00;
+                            by2[4] = 0x00;
+                            by2[62] = 0;
+                            for (int i = 5; i < 62; i++)
+                            {
+                                if (i < 16)
+                                {
+                                    by2[i] = 0x00;
+                                }
+                                else
+                                    by2[i] = 0x0A;
+                            }
+                            //包序号
+                            by2[9] = (byte)(i5 & 0xff);
+                            by2[10] = (byte)((i5 >> 8) & 0xff);
+                            by2[11] = (byte)(bytessss.Length & 0xff);
+                            by2[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                            for (int i = 0; i < by2.Length - 1; i++)
+                            {
+                                by2[62] += by2[i];
+                                if (by2[62] > 255)
+                                    by2[62] -= 255;
+                            }
+                            by2[62] += (byte)rupp;
+                            if (by2[62] > 255)
+                                by2[62] -= 255;
+                            uhid.SendFeatureReport((byte)rupp, by2);
+                            Thread.Sleep(30);
+
+                            usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                            // If the check reply is null it is read again every 10 ms, and after
+                            // 100 tries the app restarts.
+                            if (usb_Appqysa == null)
+                            {
+                                while (usb_Appqysa == null)
+                                {
+                                    exrro++;
+                                    usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                    Thread.Sleep(10);
+                                    byteList.AddRange(bytessss);
+                                    if (exrro == 100)
+                                    {
+                                        this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
+                                        if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
+                                        {
+                                            exrro = 0;
+                                            Application.Exit();
+                                            System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+
+                                        }
+                                        else
+                                        {
+                                            exrro = 0;
+                                            Application.Exit();
+                                            System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+
+                                        }
+                                        return;
+
+                                    }
+                                }
+                            }
+
+                            try
+                            {
+                                while (true)
+                                {
+                                    //HID升级模式
+                                    if (usb_Appqysa[0] == (byte)rupp && usb_Appqysa[2] == 0x02)
+                                    {
+
+                                        timernum = 0;
+                                        // Integer percent of chunks sent: with i5 at 50 and 101
+                                        // entries in byteList, d is 50.
+                                        double d = i5 * 100 / (byteList.Count - 1);
+                                        this.Invoke(new PROCESSBAR(ProcessBar), 100, (int)d);
+                                        this.Invoke(new SHOWMSG(LabelMsg), d.ToString());
+                                        this.Invoke(new FlIETEST(FileBaifen), flien, true);
+                                        // Once the last chunk of this chip is confirmed, a 0x05
+                                        // request asks the device to finish the chip.
+                                        if (i5 == (bytessss.Length - 1))
+                                        {
+                                            //发送升级升触发指令                 
+                                            by2[0] = 0x05;
+                                            by2[1] = 0x0f;
+                                            by2[2] = 0x40;
+                                            by2[3] = 0x00;
+                                            by2[4] = 0x00;
+                                            by2[62] = 0;
+                                            for (int i = 5; i < 62; i++)
+                                            {
+                                                if (i < 16)
+                                                {
+                                                    by2[i] = 0x00;
+                                                }
+                                                else
+                                                    by2[i] = 0x0A;
+                                            }
+                                            //包序号
+                                            by2[9] = (byte)(i5 & 0xff);
+                                            by2[10] = (byte)((i5 >> 8) & 0xff);
+                                            by2[11] = (byte)(bytessss.Length & 0xff);
+                                            by2[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                                            //文件CRC            
+                                            by2[13] = (byte)(cksums[i1] & 0xff);
+                                            by2[14] = (byte)((cksums[i1] >> 8) & 0xff);
+                                            for (int i = 0; i < by2.Length - 1; i++)
+                                            {
+                                                by2[62] += by2[i];
+                                                if (by2[62] > 255)
+                                                    by2[62] -= 255;
+                                            }
+                                            by2[62] += (byte)rupp;
+                                            if (by2[62] > 255)
+                                                by2[62] -= 255;
+                                            uhid.SendFeatureReport((byte)rupp, by2);
+                                            Thread.Sleep(30);
+                                            //传输成功
+                                            while (true)
+                                            {
+                                                byte[] base3 = uhid.GetFeatureReport((byte)rupp);
+                                                // Only the last chip acts on this reply. For any
+                                                // earlier chip the loop breaks and the outer loop
+                                                // moves on to the next image.
+                                                if (base3[2] == 0x02 && i1 == (filenum.Length - 1))
+                                                {
+                                                    zoSum = 0;
+                                                    //发送App模式触发
+                       
+                                                    query[0] = 0x01;//app report ID
+                                                    query[1] = 0x0f;
+                                                    query[2] = 0x40;
+                                                    query[3] = 0x00;
+                                                    query[4] = 0x01;
+                                                    query[62] = 0;
+                                                    for (int i = 5; i < 62; i++)
+                                                    {
+                                                        if (i < 16)
+                                                            query[i] = 0x00;
+                                                        else
+                                                            query[i] = 0x0A;
+                                                    }
+                                                  
+                                                    //计算checksum
+                                                    for (int i = 0; i < query.Length - 1; i++)
+                                                    {
+                                                        query[62] += query[i];
+                                                    }
+                                                    query[62] += 0x60;
+                                                    uhid.SendFeatureReport(0x60, query);
+                                                    timernum = 0;
+                                                    byteList.Clear();
+                                                    //升级成功，请断电或触发触摸
+                                                    ProcessDelegate v = new ProcessDelegate(LabelShow);
+                                                    lbl_fail.Invoke(v);
+                                                    this.Invoke(new BTNUPDATE(UpdateFwBool), 0);
+                                                    if (DialogResult.Yes == MessageBox.Show("Update complete", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Information))
+                                                    {
+
+                                                        Application.Exit();
+                                                        System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+                                                    }
+                                                    else
+                                                    {
+
+                                                        Application.Exit();
+                                                        System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+                                                    }
+                                                    break;
+                                                }
+                                                else if (base3[2] == 0x01 && i1 == (filenum.Length - 1))
+                                                {
+                                                    zoSum++;
+
+                                                    if (zoSum == 10)
+                                                        return;
+
+                                                    Thread.Sleep(30);
+                                                }
+                                                else if (base3[2] == 0x03 && i1 == (filenum.Length - 1))
+                                                {
+                                                    byteList.Clear();
+                                                    ProcessDelegate z = new ProcessDelegate(LabelFail);
+                                                    label1.Invoke(z);
+                                                    Thread.Sleep(100);
+                                                    failSum = 0;
+                                                    this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
+                                                    return;
+                                                }
+                                                else
+                                                    break;
+                                            }
+                                        }
+                                        break;
+                                    }
+                                    else if (usb_Appqysa[2] == 0x03)
+                                    {
+                                        //失败      StatusError = 0x03,                              
+                                        failSum++;
+                                        SecFalg = true;
+                                        break;
+                                    }
+                                    else
+                                    {
+                                        // Any other reply is polled every 10 ms for as long as
+                                        // byte 2 stays 0x01, and the worker stops after 1000
+                                        // polls.
+                                        timernum++;
+                                        this.Invoke(new TestTIMs(TestTIM));
+                                        usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                        Thread.Sleep(10);
+                                        while (usb_Appqysa[2] == 0x01)
+                                        {
+                                            timernum++;
+                                            this.Invoke(new TestTIMs(TestTIM));
+                                            Thread.Sleep(10);
+                                            usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                            if (timernum == 1000)
+                                                return;
+                                        }
+                                        if (timernum == 1000)
+                                            return;
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                                if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
+                                {
+                                    Application.Exit();
+                                    System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+                                }
+                                else
+                                {
+                                    Application.Exit();
+                                    System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+                                }
+                                return;
+                            }
+                            // Resend loop. It ends on a 0x02 reply, on a 0x01 reply, or after
+                            // three failures in total.
+                            while (SecFalg)
+                            {
+                                usb = new byte[1087];
+                                usb[0] = 0x03;//app report ID
+                                usb[1] = 0x0f;
+                                usb[2] = 0x40;
+                                usb[3] = 0x04;
+                                usb[4] = 0x00;
+                                usb[62] = 0;
+                                //包序号
+                                for (int i = 5; i < 62; i++)
+                                {
+                                    if (i < 16)
+                                    {
+                                        usb[i] = 0x00;
+                                    }
+                                    else
+                                        usb[i] = 0x0A;
+                                }
+                                //包序号2个字节为9，10
+                                usb[9] = (byte)((i5 - 1) & 0xff);
+                                usb[10] = (byte)(((i5 - 1) >> 8) & 0xff);
+                                usb[11] = (byte)(bytessss.Length & 0xff);
+                                usb[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                                //数据总长度
+                                for (int i = 0; i < 1024; i++)
+                                {
+                                    usb[i + 63] = StrToHexByte(bytessss[i5 - 1])[i];
+                                }
+                                //计算checksum
+                                for (int i = 0; i < usb.Length; i++)
+                                {
+                                    cks += usb[i];
+                                    if (cks > 255)
+                                    {
+                                        cks = cks - 255;
+                                    }
+                                }
+                                usb[62] = (byte)cks;
+                                sd = 0x70 + i1;
+                                uhid.SendFeatureReport((byte)sd, usb);
+                                //校验数据
+                                by2[0] = 0x04;
+                                by2[1] = 0x0f;
+                                by2[2] = 0x40;
+                                by2[3] = 0x00;
+                                by2[4] = 0x00;
+                                by2[62] = 0;
+                                for (int i = 5; i < 62; i++)
+                                {
+                                    if (i < 16)
+                                    {
+                                        by2[i] = 0x00;
+                                    }
+                                    else
+                                        by2[i] = 0x0A;
+                                }
+                                //包序号
+                                by2[9] = (byte)(i5 & 0xff);
+                                by2[10] = (byte)((i5 >> 8) & 0xff);
+                                by2[11] = (byte)(bytessss.Length & 0xff);
+                                by2[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                                for (int i = 0; i < by2.Length - 1; i++)
+                                {
+                                    by2[62] += by2[i];
+                                    if (by2[62] > 255)
+                                        by2[62] -= 255;
+                                }
+                                by2[62] += (byte)rupp;
+                                if (by2[62] > 255)
+                                    by2[62] -= 255;
+                                uhid.SendFeatureReport((byte)rupp, by2);
+                                Thread.Sleep(30);
+                                usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                if (usb_Appqysa[2] == 0x03)
+                                {
+                                    failSum++;
+                                }
+                                else if (usb_Appqysa[2] == 0x02)
+                                {
+                                    failSum = 0;
+                                    SecFalg = false;
+                                    break;
+                                }
+                                else if (usb_Appqysa[2] == 0x01)
+                                {
+                                    usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                    break;
+                                }
+                                if (failSum == 3)
+                                {
+                                    SecFalg = false;
+                                    break;
+                                }
+
+                            }
+                            // Three failures on one chunk show the failed label, re-enable the
+                            // update button and end the worker.
+                            if (failSum == 3)//校验失败写入1
+                            {
+                                byteList.Clear();
+                                ProcessDelegate z = new ProcessDelegate(LabelFail);
+                                label1.Invoke(z);
+                                Thread.Sleep(100);
+                                failSum = 0;
+                                this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
+                                return;
+                            }
+                        }
+                        break;
+                    }
+                    else if (usb_Appqysa[2] == 0x03)
+                    {
+                        //升级失败                      
+                        Thread.Sleep(50);
+                        // A header rejected with 0x03 is resent through A up to three times in
+                        // total before the failure is shown.
+                        while (usb_Appqysa[2] == 0x03)
+                        {
+                            failSum++;
+                            if (failSum == 3)//校验失败写入1
+                            {
+                                byteList.Clear();
+                                ProcessDelegate z = new ProcessDelegate(LabelFail);
+                                label1.Invoke(z);
+                                Thread.Sleep(100);
+                                failSum = 0;
+                                this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
+                                return;
+
+                            }
+                            goto A;
+
+                        }
+                        break;
+                    }
+                    else if (usb_Appqysa[2] == 0x01)
+                    {
+                        // While the header reply stays 0x01 it is read again, and on the second
+                        // such read the app restarts.
+                        while (usb_Appqysa[2] == 0x01)
+                        {
+                            chank++;
+                            usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                            Thread.Sleep(10);
+                            if (chank == 2)
+                            {
+                                this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
+                                if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
+                                {
+                                    Application.Exit();
+                                    System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+
+                                }
+                                else
+                                {
+                                    Application.Exit();
+                                    System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
+
+                                }
+                                return;
+
+                            }
+                        }
+                    }
+                    else
+                        break;
+                }
+            }
+        }
+
+        private void TestTIM()
+        {
+            label3.Text = timernum.ToString();
+        }
+        //hex转byte数组
+        public static byte[] StrToHexByte(string hexString)
+        {
+            hexString = hexString.Replace(" ", "");
+            if ((hexString.Length % 2) != 0)
+                hexString += " ";
+            byte[] returnBytes = new byte[hexString.Length / 2];
+            for (int i = 0; i < returnBytes.Length; i++)
+                returnBytes[i] = Convert.ToByte(hexString.Substring(i * 2, 2), 16);
+            return returnBytes;
+        }
+
+        #region 控件值传递
+        /// 跨线程修改控件信息比如lable 
+        public void FileBaifen(string str, bool bol)
+        {
+            label12.Visible = bol;
+            label12.Text = str;
+        }
+        private void ProcessBar(int max, int value)
+        {
+            this.dmProgressBar1.DM_RoundSize = max;
+            this.dmProgressBar1.DM_Value = value;
+        }
+        public void LabelMsg(string msg)
+        {
+        }
+        public void LabelShow( )
+        {
+            this.label1.Visible = false;
+            this.label12.Visible = false;
+            lbl_fail.Text = ("Completed");
+            this.lbl_fail.Visible = true;
+        }
+        public void LabelFail()
+        {
+            this.label1.Visible = true;
+        }
+        #endregion
+
+        
+  
+        private void txtnameclass(string names,string snnums )
+        {
+        }
+        /// <summary>
+        /// Returns 1024 bytes: bSmall first, then 0xFF padding. The bBig passed in is replaced, and
+        /// a bSmall longer than 1024 throws.
+        /// </summary>
+        private byte[] CopyToBig(byte[] bBig, byte[] bSmall)
+        {
+            List<byte> lSrc = new List<byte>();
+            lSrc.AddRange(bSmall);          
+            bBig = Enumerable.Repeat((byte)0xFF, 1024).ToArray();         
+            lSrc.CopyTo(bBig);
+            return bBig;
+
+        }
+        /// <summary>
+        /// Low byte of the plain byte sum; a sum of 0x1234 gives 0x34.
+        /// </summary>
+        private static byte SunCheckL(byte[] bytes)
+        {
+            int sum = 0;
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                sum += bytes[i];
+            }
+            byte crc = (byte)(sum & 0xFF);
+            return crc;
+
+        }
+        /// <summary>
+        /// High byte of the same sum; a sum of 0x1234 gives 0x12.
+        /// </summary>
+        private static byte SunCheckH(byte[] bytes)
+        {
+            int sum = 0;
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                sum += bytes[i];
+            }
+            byte crc = (byte)((sum >> 8) & 0xFF);
+            return crc;
+
+        }
+        /// <summary>
+        /// Splits into pieces of len characters with a shorter last piece; an empty string gives an
+        /// empty array.
+        /// </summary>
+        public string[] getstr(string strs, int len)
+        {
+            double chank = (double)strs.Length;
+            string[] packages = new string[int.Parse(Math.Ceiling(chank / len).ToString())];
+            for (int i = 0; i < packages.Length; i++)
+            {
+                // Caps the piece at what is left, so the last Substring never runs past the end.
+                len = len <= strs.Length ? len : strs.Length;
+                packages[i] = strs.Substring(0, len);
+                strs = strs.Substring(len, strs.Length - len);
+            }
+            return packages;
+        }
+        /// <summary>
+        /// 0 disables and 1 enables btn_upfw_2; 2 hides and 3 shows label4. Other values do
+        /// nothing.
+        /// </summary>
+        public void UpdateFwBool(int num)
+        {
+            switch (num)
+            {
+                case 0:
+                    btn_upfw_2.Enabled = false;
+                    break;
+                case 1:
+                    btn_upfw_2.Enabled = true;
+                    break;
+                case 2:
+                    this.label4.Visible=false;
+                    break;
+                case 3:
+                    this.label4.Visible = true;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Releases the timers owned by the designer container.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HIDMainFrom));
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.btn_upfw = new DMSkin.Controls.DMButton();
+            this.label3 = new System.Windows.Forms.Label();
+            this.dmButton1 = new DMSkin.Controls.DMButton();
+            this.lbl_pid2 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.lbl_fw = new System.Windows.Forms.Label();
+            this.label7 = new System.Windows.Forms.Label();
+            this.lbl_vid2 = new System.Windows.Forms.Label();
+            this.label8 = new System.Windows.Forms.Label();
+            this.txt_File = new System.Windows.Forms.TextBox();
+            this.label9 = new System.Windows.Forms.Label();
+            this.btnClose = new DMSkin.Controls.DMButtonClose();
+            this.btnCMin = new DMSkin.Controls.DMButtonMin();
+            this.label12 = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.lbl_fail = new System.Windows.Forms.Label();
+            this.processBar1 = new DMSkin.Metro.Controls.MetroProgressBar();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.timer2 = new System.Windows.Forms.Timer(this.components);
+            this.label2 = new System.Windows.Forms.Label();
+            this.dmProgressBar1 = new DMSkin.Controls.DMProgressBar();
+            this.btn_upFile = new DMSkin.MetroDMButton();
+            this.btn_upfw_2 = new DMSkin.MetroDMButton();
+            this.groupBox1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Controls.Add(this.btn_upfw);
+            this.groupBox1.Controls.Add(this.label3);
+            this.groupBox1.Controls.Add(this.dmButton1);
+            this.groupBox1.Controls.Add(this.btn_upFile);
+            this.groupBox1.Controls.Add(this.lbl_pid2);
+            this.groupBox1.Controls.Add(this.label4);
+            this.groupBox1.Controls.Add(this.lbl_fw);
+            this.groupBox1.Controls.Add(this.btn_upfw_2);
+            this.groupBox1.Controls.Add(this.label7);
+            this.groupBox1.Controls.Add(this.lbl_vid2);
+            this.groupBox1.Controls.Add(this.label8);
+            this.groupBox1.Controls.Add(this.txt_File);
+            this.groupBox1.Controls.Add(this.label9);
+            this.groupBox1.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.groupBox1.Location = new System.Drawing.Point(3, 44);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(533, 148);
+            this.groupBox1.TabIndex = 50;
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "Firmware";
+            // 
+            // btn_upfw
+            // 
+            this.btn_upfw.BackColor = System.Drawing.Color.Transparent;
+            this.btn_upfw.DM_DisabledColor = System.Drawing.Color.Silver;
+            this.btn_upfw.DM_DownColor = System.Drawing.Color.FromArgb(9, 140, 188);
+            this.btn_upfw.DM_MoveColor = System.Drawing.Color.DeepSkyBlue;
+            this.btn_upfw.DM_NormalColor = System.Drawing.Color.Gainsboro;
+            this.btn_upfw.DM_Radius = 5;
+            this.btn_upfw.Enabled = false;
+            this.btn_upfw.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btn_upfw.Image = null;
+            this.btn_upfw.Location = new System.Drawing.Point(441, 112);
+            this.btn_upfw.Name = "btn_upfw";
+            this.btn_upfw.Size = new System.Drawing.Size(78, 30);
+            this.btn_upfw.TabIndex = 55;
+            this.btn_upfw.Text = "Update";
+            this.btn_upfw.UseVisualStyleBackColor = false;
+            this.btn_upfw.Click += new System.EventHandler(this.btn_upfw_Click);
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(329, 112);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(0, 21);
+            this.label3.TabIndex = 41;
+            this.label3.Visible = false;
+            // 
+            // dmButton1
+            // 
+            this.dmButton1.BackColor = System.Drawing.Color.Transparent;
+            this.dmButton1.DM_DisabledColor = System.Drawing.Color.Silver;
+            this.dmButton1.DM_DownColor = System.Drawing.Color.FromArgb(9, 140, 188);
+            this.dmButton1.DM_MoveColor = System.Drawing.Color.FromArgb(60, 195, 245);
+            this.dmButton1.DM_NormalColor = System.Drawing.Color.Gainsboro;
+            this.dmButton1.DM_Radius = 5;
+            this.dmButton1.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.dmButton1.Image = null;
+            this.dmButton1.Location = new System.Drawing.Point(441, 20);
+            this.dmButton1.Name = "dmButton1";
+            this.dmButton1.Size = new System.Drawing.Size(78, 32);
+            this.dmButton1.TabIndex = 54;
+            this.dmButton1.Text = "Load";
+            this.dmButton1.UseVisualStyleBackColor = false;
+            this.dmButton1.Click += new System.EventHandler(this.btn_upFile_Click);
+            // 
+            // lbl_pid2
+            // 
+            this.lbl_pid2.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lbl_pid2.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.lbl_pid2.Location = new System.Drawing.Point(306, 67);
+            this.lbl_pid2.Name = "lbl_pid2";
+            this.lbl_pid2.Size = new System.Drawing.Size(174, 24);
+            this.lbl_pid2.TabIndex = 40;
+            // 
+            // label4
+            // 
+            this.label4.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label4.ForeColor = System.Drawing.SystemColors.AppWorkspace;
+            this.label4.Location = new System.Drawing.Point(229, 109);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(89, 24);
+            this.label4.TabIndex = 23;
+            this.label4.Visible = false;
+            // 
+            // lbl_fw
+            // 
+            this.lbl_fw.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lbl_fw.ForeColor = System.Drawing.Color.Black;
+            this.lbl_fw.Location = new System.Drawing.Point(83, 99);
+            this.lbl_fw.Name = "lbl_fw";
+            this.lbl_fw.Size = new System.Drawing.Size(161, 24);
+            this.lbl_fw.TabIndex = 19;
+            // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label7.Location = new System.Drawing.Point(20, 99);
+            this.label7.Name = "label7";
+            this.label7.Size = new System.Drawing.Size(62, 20);
+            this.label7.TabIndex = 29;
+            this.label7.Text = "Version:";
+            // 
+            // lbl_vid2
+            // 
+            this.lbl_vid2.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lbl_vid2.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.lbl_vid2.Location = new System.Drawing.Point(56, 67);
+            this.lbl_vid2.Name = "lbl_vid2";
+            this.lbl_vid2.Size = new System.Drawing.Size(174, 24);
+            this.lbl_vid2.TabIndex = 39;
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label8.Location = new System.Drawing.Point(20, 67);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(36, 20);
+            this.label8.TabIndex = 30;
+            this.label8.Text = "VID:";
+            // 
+            // txt_File
+            // 
+            this.txt_File.Enabled = false;
+            this.txt_File.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txt_File.Location = new System.Drawing.Point(10, 25);
+            this.txt_File.Name = "txt_File";
+            this.txt_File.Size = new System.Drawing.Size(425, 23);
+            this.txt_File.TabIndex = 33;
+            // 
+            // label9
+            // 
+            this.label9.AutoSize = true;
+            this.label9.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label9.Location = new System.Drawing.Point(271, 67);
+            this.label9.Name = "label9";
+            this.label9.Size = new System.Drawing.Size(36, 20);
+            this.label9.TabIndex = 31;
+            this.label9.Text = "PID:";
+            // 
+            // btnClose
+            // 
+            this.btnClose.BackColor = System.Drawing.Color.Transparent;
+            this.btnClose.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.btnClose.Location = new System.Drawing.Point(506, 0);
+            this.btnClose.MaximumSize = new System.Drawing.Size(30, 27);
+            this.btnClose.MinimumSize = new System.Drawing.Size(30, 27);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(30, 27);
+            this.btnClose.TabIndex = 43;
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
+            // 
+            // btnCMin
+            // 
+            this.btnCMin.BackColor = System.Drawing.Color.Transparent;
+            this.btnCMin.Location = new System.Drawing.Point(470, -1);
+            this.btnCMin.Name = "btnCMin";
+            this.btnCMin.Size = new System.Drawing.Size(30, 28);
+            this.btnCMin.TabIndex = 44;
+            this.btnCMin.Click += new System.EventHandler(this.btnCMin_Click);
+            // 
+            // label12
+            // 
+            this.label12.BackColor = System.Drawing.Color.White;
+            this.label12.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label12.ForeColor = System.Drawing.Color.Gray;
+            this.label12.Location = new System.Drawing.Point(249, 194);
+            this.label12.Name = "label12";
+            this.label12.Size = new System.Drawing.Size(53, 18);
+            this.label12.TabIndex = 49;
+            this.label12.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.label12.Visible = false;
+            // 
+            // label1
+            // 
+            this.label1.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label1.ForeColor = System.Drawing.Color.Gray;
+            this.label1.Location = new System.Drawing.Point(243, 196);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(78, 22);
+            this.label1.TabIndex = 46;
+            this.label1.Text = "Failed";
+            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.label1.Visible = false;
+            // 
+            // lbl_fail
+            // 
+            this.lbl_fail.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lbl_fail.ForeColor = System.Drawing.Color.Gray;
+            this.lbl_fail.Location = new System.Drawing.Point(213, 196);
+            this.lbl_fail.Name = "lbl_fail";
+            this.lbl_fail.Size = new System.Drawing.Size(118, 18);
+            this.lbl_fail.TabIndex = 45;
+            this.lbl_fail.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lbl_fail.Visible = false;
+            // 
+            // processBar1
+            // 
+            this.processBar1.Location = new System.Drawing.Point(6, 288);
+            this.processBar1.Name = "processBar1";
+            this.processBar1.Size = new System.Drawing.Size(530, 18);
+            this.processBar1.TabIndex = 47;
+            // 
+            // timer1
+            // 
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick_1);
+            // 
+            // timer2
+            // 
+            this.timer2.Tick += new System.EventHandler(this.timer2_Tick);
+            // 
+            // label2
+            // 
+            this.label2.Enabled = false;
+            this.label2.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label2.Location = new System.Drawing.Point(165, 4);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(196, 23);
+            this.label2.TabIndex = 51;
+            this.label2.Text = "MultiChip Updater";
+            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // dmProgressBar1
+            // 
+            this.dmProgressBar1.BackColor = System.Drawing.Color.Transparent;
+            this.dmProgressBar1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.dmProgressBar1.DM_BackColor = System.Drawing.Color.LightGray;
+            this.dmProgressBar1.DM_BlockColor = System.Drawing.Color.DeepSkyBlue;
+            this.dmProgressBar1.DM_BufferColor = System.Drawing.Color.Empty;
+            this.dmProgressBar1.DM_BufferValue = 0D;
+            this.dmProgressBar1.DM_DrawRound = false;
+            this.dmProgressBar1.Dm_OperationModel = DMSkin.Controls.DMProgressBar.OperationModel.Slide;
+            this.dmProgressBar1.DM_RoundColor = System.Drawing.Color.Silver;
+            this.dmProgressBar1.DM_RoundSize = 100;
+            this.dmProgressBar1.DM_RoundX = 1;
+            this.dmProgressBar1.DM_RoundY = 1;
+            this.dmProgressBar1.DM_Value = 0D;
+            this.dmProgressBar1.Location = new System.Drawing.Point(3, 212);
+            this.dmProgressBar1.Name = "dmProgressBar1";
+            this.dmProgressBar1.Size = new System.Drawing.Size(533, 39);
+            this.dmProgressBar1.TabIndex = 56;
+            this.dmProgressBar1.Text = "dmProgressBar1";
+            // 
+            // btn_upFile
+            // 
+            this.btn_upFile.BackColor = System.Drawing.Color.Transparent;
+            this.btn_upFile.DownImage = ((System.Drawing.Image)(resources.GetObject("btn_upFile.DownImage")));
+            this.btn_upFile.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btn_upFile.ForeColor = System.Drawing.Color.Red;
+            this.btn_upFile.Image = null;
+            this.btn_upFile.IsShowBorder = true;
+            this.btn_upFile.Location = new System.Drawing.Point(357, 62);
+            this.btn_upFile.MoveImage = ((System.Drawing.Image)(resources.GetObject("btn_upFile.MoveImage")));
+            this.btn_upFile.Name = "btn_upFile";
+            this.btn_upFile.NormalImage = ((System.Drawing.Image)(resources.GetObject("btn_upFile.NormalImage")));
+            this.btn_upFile.Size = new System.Drawing.Size(78, 33);
+            this.btn_upFile.TabIndex = 1;
+            this.btn_upFile.TabStop = false;
+            this.btn_upFile.Text = "Load";
+            this.btn_upFile.UseCompatibleTextRendering = true;
+            this.btn_upFile.UseVisualStyleBackColor = false;
+            this.btn_upFile.Visible = false;
+            this.btn_upFile.Click += new System.EventHandler(this.btn_upFile_Click);
+            // 
+            // btn_upfw_2
+            // 
+            this.btn_upfw_2.BackColor = System.Drawing.Color.Transparent;
+            this.btn_upfw_2.DownImage = ((System.Drawing.Image)(resources.GetObject("btn_upfw_2.DownImage")));
+            this.btn_upfw_2.Enabled = false;
+            this.btn_upfw_2.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btn_upfw_2.ForeColor = System.Drawing.Color.Black;
+            this.btn_upfw_2.Image = null;
+            this.btn_upfw_2.IsShowBorder = true;
+            this.btn_upfw_2.Location = new System.Drawing.Point(357, 110);
+            this.btn_upfw_2.MoveImage = ((System.Drawing.Image)(resources.GetObject("btn_upfw_2.MoveImage")));
+            this.btn_upfw_2.Name = "btn_upfw_2";
+            this.btn_upfw_2.NormalImage = ((System.Drawing.Image)(resources.GetObject("btn_upfw_2.NormalImage")));
+            this.btn_upfw_2.Size = new System.Drawing.Size(78, 32);
+            this.btn_upfw_2.TabIndex = 2;
+            this.btn_upfw_2.Text = "Update";
+            this.btn_upfw_2.UseCompatibleTextRendering = true;
+            this.btn_upfw_2.UseVisualStyleBackColor = false;
+            this.btn_upfw_2.Visible = false;
+            this.btn_upfw_2.Click += new System.EventHandler(this.btn_upfw_Click);
+            // 
+            // HIDMainFrom
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.White;
+            this.ClientSize = new System.Drawing.Size(541, 250);
+            this.Controls.Add(this.dmProgressBar1);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.btnClose);
+            this.Controls.Add(this.btnCMin);
+            this.Controls.Add(this.label12);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lbl_fail);
+            this.Controls.Add(this.processBar1);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Name = "HIDMainFrom";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "HIDMainFrom";
+            this.Load += new System.EventHandler(this.HIDMainFrom_Load);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HIDMainFrom_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HIDMainFrom_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.HIDMainFrom_MouseUp);
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+    }
+}
