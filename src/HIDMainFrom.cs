@@ -531,7 +531,7 @@ namespace UpdataFw2
                             usb[11] = (byte)(bytessss.Length & 0xff);
                             usb[12] = (byte)((bytessss.Length >> 8) & 0xff);
                             //数据总长度
-                            Usb_Appprogram = StrToHexByte(bytessss[i5]);
+                            Usb_Appprogram = CopyToBig(Usb_Appprogram, StrToHexByte(bytessss[i5]));
                             for (int i = 0; i < 1024; i++)
                             {
                                 usb[i + 63] = Usb_Appprogram[i];
@@ -999,6 +999,7 @@ namespace UpdataFw2
         }
         public void LabelMsg(string msg)
         {
+            this.label4.Text = msg + "%";
         }
         public void LabelShow( )
         {
@@ -1009,6 +1010,7 @@ namespace UpdataFw2
         }
         public void LabelFail()
         {
+            this.label12.Visible = false;
             this.label1.Visible = true;
         }
         #endregion
