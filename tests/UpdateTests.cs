@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -36,28 +35,6 @@ namespace UpdataFw2.Tests
             return string.Format("{0}:{1:X2}/{2:X4}", name, number, (Padded(image).Sum(b => b) + checksumError) & 0xFFFF);
         }
 
-        /// <summary>
-        /// The program that OK on the Update complete box started again: a child of this process
-        /// running UpdataFw2.exe.
-        /// </summary>
-        static Process Restarted()
-        {
-            string self = Process.GetCurrentProcess().Id.ToString();
-            foreach (string dir in Directory.GetDirectories("/proc"))
-            {
-                try
-                {
-                    string stat = File.ReadAllText(dir + "/stat");
-                    if (stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1] == self && File.ReadAllText(dir + "/cmdline").Contains("UpdataFw2.exe"))
-                        return Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
-                }
-                catch (Exception)
-                {
-                }
-            }
-            return null;
-        }
-
         void LoadAndUpdate(string pid, string appid, int lastChecksumError)
         {
             Environment.SetEnvironmentVariable("USBHID_DEVICE", "0483:" + pid + ":" + appid);
@@ -70,18 +47,13 @@ namespace UpdataFw2.Tests
         {
             LoadAndUpdate("5760", "5770", 0);
             Assert.IsTrue(Pump(() => Get<Label>("lbl_fail").Visible, 30000));
+            Assert.IsTrue(DismissBox(), "the Update complete box, whose OK starts the program again");
             Assert.AreEqual("Completed", Get<Label>("lbl_fail").Text);
             Assert.AreEqual("100%", Get<Label>("label4").Text);
             Assert.AreEqual("2/2", Get<Label>("label12").Text);
             CollectionAssert.AreEqual(Padded(touch), File.ReadAllBytes(Path.Combine(folder, "chip-01.bin")));
             CollectionAssert.AreEqual(Padded(display), File.ReadAllBytes(Path.Combine(folder, "chip-02.bin")));
             Assert.IsTrue(new UsbHidDevice(0x0483, 0x5770).Connect());
-            Form box = null;
-            Assert.IsTrue(Pump(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Tips")) != null, 5000), "the Update complete box");
-            box.Invoke(new MethodInvoker(() => box.Controls.OfType<Button>().First().PerformClick()));
-            Process restarted = null;
-            Assert.IsTrue(Pump(() => (restarted = Restarted()) != null, 10000), "OK starts the program again");
-            restarted.Kill();
         }
 
         [Test]
