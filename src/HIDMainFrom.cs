@@ -740,7 +740,7 @@ namespace UpdataFw2
                                                 {
                                                     byteList.Clear();
                                                     ProcessDelegate z = new ProcessDelegate(LabelFail);
-                                                    label1.Invoke(z);
+                                                    this.Invoke(z);
                                                     Thread.Sleep(100);
                                                     failSum = 0;
                                                     this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
@@ -900,7 +900,7 @@ namespace UpdataFw2
                             {
                                 byteList.Clear();
                                 ProcessDelegate z = new ProcessDelegate(LabelFail);
-                                label1.Invoke(z);
+                                this.Invoke(z);
                                 Thread.Sleep(100);
                                 failSum = 0;
                                 this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
@@ -922,7 +922,7 @@ namespace UpdataFw2
                             {
                                 byteList.Clear();
                                 ProcessDelegate z = new ProcessDelegate(LabelFail);
-                                label1.Invoke(z);
+                                this.Invoke(z);
                                 Thread.Sleep(100);
                                 failSum = 0;
                                 this.Invoke(new BTNUPDATE(UpdateFwBool), 1);

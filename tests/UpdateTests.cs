@@ -62,6 +62,7 @@ namespace UpdataFw2.Tests
             LoadAndUpdate("5761", "5771", 1);
             Assert.IsTrue(Pump(() => Get<Control>("btn_upfw_2").Enabled, 30000));
             Assert.IsTrue(Get<Label>("label1").Visible);
+            Assert.IsFalse(Get<Label>("label1").InvokeRequired, "made visible on the window's thread, so that it paints");
             Assert.IsFalse(Get<Label>("label12").Visible, "the chip label no longer covers it");
             Assert.IsFalse(Get<Label>("lbl_fail").Visible);
             Assert.IsTrue(File.Exists(Path.Combine(folder, "chip-01.bin")));
