@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -27,7 +26,6 @@ namespace UpdataFw2.Tests
         [TearDown]
         public void Detach()
         {
-            DismissBox();
             Environment.SetEnvironmentVariable("USBHID_DEVICE", null);
             Directory.Delete(folder, true);
         }
@@ -77,46 +75,6 @@ namespace UpdataFw2.Tests
         }
 
         internal Button Update { get { return Get<Button>("btn_upfw"); } }
-
-        /// <summary>
-        /// Presses OK on the worker's message box, once it opens, and ends the program that OK
-        /// starts again. Tells whether a box opened and OK restarted the program. A box left
-        /// open would keep the test run from ending.
-        /// </summary>
-        internal bool DismissBox()
-        {
-            Form box = null;
-            if (!Pump(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Tips")) != null, 500))
-                return false;
-            box.Invoke(new MethodInvoker(() => box.Controls.OfType<Button>().First().PerformClick()));
-            Process restarted = null;
-            if (!Pump(() => (restarted = Restarted()) != null, 10000))
-                return false;
-            restarted.Kill();
-            return true;
-        }
-
-        /// <summary>
-        /// The program that OK on a message box started again: a child of this process running
-        /// UpdataFw2.exe.
-        /// </summary>
-        static Process Restarted()
-        {
-            string self = Process.GetCurrentProcess().Id.ToString();
-            foreach (string dir in Directory.GetDirectories("/proc"))
-            {
-                try
-                {
-                    string stat = File.ReadAllText(dir + "/stat");
-                    if (stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1] == self && File.ReadAllText(dir + "/cmdline").Contains("UpdataFw2.exe"))
-                        return Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
-                }
-                catch (Exception)
-                {
-                }
-            }
-            return null;
-        }
     }
 
     /// <summary>
