@@ -221,10 +221,6 @@ namespace UpdataFw2
                     // at once, and 0x01 sends the switch command below.
                     byte[] ss3 = uhid.GetFeatureReport(0x60);
                     Thread.Sleep(5);
-                    if (ss3[5] == 0x00)
-                    {
-                        btn_upfw.Enabled = true;
-                    }
                     if (ss3 == null)
                     {
                         while (ss3 == null)
@@ -232,6 +228,10 @@ namespace UpdataFw2
                             ss3 = uhid.GetFeatureReport(0x60);
                             Thread.Sleep(50);
                         }
+                    }
+                    if (ss3[5] == 0x00)
+                    {
+                        btn_upfw.Enabled = true;
                     }
                     if (ss3[5] == 0x01)
                     {
@@ -283,10 +283,6 @@ namespace UpdataFw2
                 {  //升级模式               
                     byte[] ss3 = uhid.GetFeatureReport(0x60);
                     Thread.Sleep(5);
-                    if (ss3[5] == 0x00)
-                    {
-                        btn_upfw.Enabled = true;
-                    }
                     if (ss3 == null)
                     {
                         while (ss3 == null)
@@ -295,6 +291,10 @@ namespace UpdataFw2
                             Thread.Sleep(50);
                         }
 
+                    }
+                    if (ss3[5] == 0x00)
+                    {
+                        btn_upfw.Enabled = true;
                     }
                     if (ss3[5] == 0x01)
                     {
@@ -361,6 +361,7 @@ namespace UpdataFw2
         {
             filenums = 0;
             chank = 0;
+            zoSum = 0;
             label1.Visible = false;
             lbl_fail.Visible = false;
             this.Invoke(new BTNUPDATE(UpdateFwBool), 0);
@@ -452,6 +453,8 @@ namespace UpdataFw2
                 }
                 catch
                 {
+                    this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
+                    MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 // A null reply means no report came back; the device is reopened by VID and PID
@@ -620,7 +623,7 @@ namespace UpdataFw2
                                 }
                             }
 
-                            try
+                        B: try
                             {
                                 while (true)
                                 {
@@ -629,9 +632,9 @@ namespace UpdataFw2
                                     {
 
                                         timernum = 0;
-                                        // Integer percent of chunks sent: with i5 at 50 and 101
-                                        // entries in byteList, d is 50.
-                                        double d = i5 * 100 / (byteList.Count - 1);
+                                        // Integer percent of chunks sent: with i5 at 50 of 101
+                                        // chunks, d is 50.
+                                        double d = (i5 + 1) * 100 / bytessss.Length;
                                         this.Invoke(new PROCESSBAR(ProcessBar), 100, (int)d);
                                         this.Invoke(new SHOWMSG(LabelMsg), d.ToString());
                                         this.Invoke(new FlIETEST(FileBaifen), flien, true);
@@ -796,8 +799,9 @@ namespace UpdataFw2
                                 }
                                 return;
                             }
-                            // Resend loop. It ends on a 0x02 reply, on a 0x01 reply, or after
-                            // three failures in total.
+                            // Resend loop of the rejected chunk. A 0x02 reply goes back to B, which
+                            // moves on or finishes the chip; a 0x01 reply or three failures in total
+                            // end it.
                             while (SecFalg)
                             {
                                 usb = new byte[1087];
@@ -818,16 +822,17 @@ namespace UpdataFw2
                                         usb[i] = 0x0A;
                                 }
                                 //包序号2个字节为9，10
-                                usb[9] = (byte)((i5 - 1) & 0xff);
-                                usb[10] = (byte)(((i5 - 1) >> 8) & 0xff);
+                                usb[9] = (byte)(i5 & 0xff);
+                                usb[10] = (byte)((i5 >> 8) & 0xff);
                                 usb[11] = (byte)(bytessss.Length & 0xff);
                                 usb[12] = (byte)((bytessss.Length >> 8) & 0xff);
                                 //数据总长度
                                 for (int i = 0; i < 1024; i++)
                                 {
-                                    usb[i + 63] = StrToHexByte(bytessss[i5 - 1])[i];
+                                    usb[i + 63] = Usb_Appprogram[i];
                                 }
                                 //计算checksum
+                                cks = 0;
                                 for (int i = 0; i < usb.Length; i++)
                                 {
                                     cks += usb[i];
@@ -836,8 +841,8 @@ namespace UpdataFw2
                                         cks = cks - 255;
                                     }
                                 }
-                                usb[62] = (byte)cks;
-                                sd = 0x70 + i1;
+                                usb[62] = (byte)(cks + sd);
+                                sd = 0x70 + icnum[i1];
                                 uhid.SendFeatureReport((byte)sd, usb);
                                 //校验数据
                                 by2[0] = 0x04;
@@ -880,11 +885,12 @@ namespace UpdataFw2
                                 {
                                     failSum = 0;
                                     SecFalg = false;
-                                    break;
+                                    goto B;
                                 }
                                 else if (usb_Appqysa[2] == 0x01)
                                 {
                                     usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                    SecFalg = false;
                                     break;
                                 }
                                 if (failSum == 3)
@@ -1079,7 +1085,7 @@ namespace UpdataFw2
             return packages;
         }
         /// <summary>
-        /// 0 disables and 1 enables btn_upfw_2; 2 hides and 3 shows label4. Other values do
+        /// 0 disables and 1 enables btn_upfw; 2 hides and 3 shows label4. Other values do
         /// nothing.
         /// </summary>
         public void UpdateFwBool(int num)
@@ -1087,10 +1093,10 @@ namespace UpdataFw2
             switch (num)
             {
                 case 0:
-                    btn_upfw_2.Enabled = false;
+                    btn_upfw.Enabled = false;
                     break;
                 case 1:
-                    btn_upfw_2.Enabled = true;
+                    btn_upfw.Enabled = true;
                     break;
                 case 2:
                     this.label4.Visible=false;

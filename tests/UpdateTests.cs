@@ -14,7 +14,7 @@ namespace UpdataFw2.Tests
     [TestFixture]
     public class UpdateTests : DeviceFixture
     {
-        static readonly byte[] touch = Image(2048, 1), display = Image(2500, 2);
+        static readonly byte[] touch = Image(1000, 1), display = Image(2500, 2);
 
         static byte[] Image(int length, int seed)
         {
@@ -87,6 +87,7 @@ namespace UpdataFw2.Tests
             Environment.SetEnvironmentVariable("USBHID_DEVICE", "0483:" + pid + ":" + appid);
             Load(Package(pid, appid, new[] { Chip("touch", 1, touch, 0), Chip("display", 2, display, lastChecksumError) }, touch, display));
             Update.PerformClick();
+            Assert.IsFalse(Update.Enabled, "a second click would start a second transfer");
         }
 
         [Test]
@@ -107,7 +108,7 @@ namespace UpdataFw2.Tests
         public void ARejectedLastChipShowsFailedAndEnablesUpdateAgain()
         {
             LoadAndUpdate("5761", "5771", 1);
-            Assert.IsTrue(Pump(() => Get<Control>("btn_upfw_2").Enabled, 30000));
+            Assert.IsTrue(Pump(() => Update.Enabled, 30000));
             Assert.IsTrue(Get<Label>("label1").Visible);
             Assert.IsFalse(Get<Label>("label1").InvokeRequired, "made visible on the window's thread, so that it paints");
             Assert.IsFalse(Get<Label>("label12").Visible, "the chip label no longer covers it");
