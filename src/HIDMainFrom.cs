@@ -841,8 +841,8 @@ namespace UpdataFw2
                                         cks = cks - 255;
                                     }
                                 }
-                                usb[62] = (byte)(cks + sd);
                                 sd = 0x70 + icnum[i1];
+                                usb[62] = (byte)(cks + sd);
                                 uhid.SendFeatureReport((byte)sd, usb);
                                 //校验数据
                                 by2[0] = 0x04;
