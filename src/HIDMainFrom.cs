@@ -20,8 +20,8 @@ namespace UpdataFw2
     {
         private int currentXPosition;
         private int currentYPosition;
-        private string[] after;
-        private string[] filenum;
+        private string[] versionLine;
+        private string[] chipImages;
         private int[] cksums;
         private string txtvid;
         private string txtpid; private string txtappid;
@@ -42,7 +42,7 @@ namespace UpdataFw2
         private DMSkin.Controls.DMButtonMin btnCMin;
         private Label label12;
         private Label label1;
-        private Label lbl_fail;
+        private Label lbl_done;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Timer timer2;
         private Label label2;
@@ -59,15 +59,15 @@ namespace UpdataFw2
         /// in full before each send.
         /// </summary>
         byte[] query = new byte[63];
-        int chank = 0;
-        int filenums = 0;
-        byte[] usb_Appqysa = null;
-        int timernum = 0;
+        int busyReads = 0;
+        int chipsStarted = 0;
+        byte[] reply = null;
+        int pollCount = 0;
         int failSum = 0;
-        int zoSum = 0;
-        bool SecFalg = false;
+        int finishBusyCount = 0;
+        bool resending = false;
         List<string> byteList = new List<string>();
-        int exrro = 0;
+        int nullReplies = 0;
         private IContainer components = null;
 
         private delegate void BTNUPDATE(int num);
@@ -177,8 +177,8 @@ namespace UpdataFw2
                 text_ss += s[i];
             }
             this.lbl_fw.Text = "";
-            after = s[1].Split(':');
-            this.lbl_fw.Text = (after[1]);
+            versionLine = s[1].Split(':');
+            this.lbl_fw.Text = (versionLine[1]);
             cksums = new int[ssw];
             icnum = new int[ssw];
             for (int i = 0; i < ssw; i++)
@@ -197,7 +197,7 @@ namespace UpdataFw2
             this.txtappid = s[4].Split(':')[1];
             // The image lines are joined into one string and split on '=', giving one hex string
             // per chip in the order they are sent.
-            filenum = text_ss.Split('=');
+            chipImages = text_ss.Split('=');
             lbl_vid2.Text = txtvid;
             lbl_pid2.Text = txtpid + "/" + txtappid;
             int vp = Convert.ToInt32(txtvid, 16);
@@ -359,11 +359,11 @@ namespace UpdataFw2
 
         private void btn_upfw_Click(object sender, EventArgs e)
         {
-            filenums = 0;
-            chank = 0;
-            zoSum = 0;
+            chipsStarted = 0;
+            busyReads = 0;
+            finishBusyCount = 0;
             label1.Visible = false;
-            lbl_fail.Visible = false;
+            lbl_done.Visible = false;
             this.Invoke(new BTNUPDATE(UpdateFwBool), 0);
             // The transfer runs on a background thread so the form stays responsive and the thread
             // does not keep the process alive on exit.
@@ -374,7 +374,7 @@ namespace UpdataFw2
         //loop
         private void UpdateProcess(object obj)
         {
-            exrro=0;
+            nullReplies=0;
             byteList.Clear();
             // Every control change from the worker thread goes through Invoke, because WinForms
             // controls may only be touched on their own thread.
@@ -386,17 +386,17 @@ namespace UpdataFw2
             byte[] by2 = new byte[63];
             byte[] usb = new byte[1087]; int cks = 0;
             byte[] Usb_Appprogram = null;
-            byte[] usb_Appqysa = new byte[1088];
+            byte[] reply = new byte[1088];
             //第几个HT文件
             Thread.Sleep(50);
             // Chips are sent strictly one after another; each pass resets the poll counter and
             // rebuilds the chunk list.
-            for (int i1 = 0; i1 < filenum.Length; i1++)
+            for (int i1 = 0; i1 < chipImages.Length; i1++)
             {
-                timernum = 0;
+                pollCount = 0;
                 byteList.Clear();
-                filenums++;
-                string flien = filenums.ToString() + "/" + filenum.Length;
+                chipsStarted++;
+                string flien = chipsStarted.ToString() + "/" + chipImages.Length;
                 // Header and status reports for a chip use report ID 0x60 plus that chip's number
                 // from the package file, so chip 2 talks on 0x62.
                 int rupp = 0x60 + icnum[i1];
@@ -419,7 +419,7 @@ namespace UpdataFw2
                 // Each chip image is cut into 2048-character pieces; two hex digits make one byte,
                 // so each piece becomes one 1024-byte chunk. A 5000-character image gives 3 pieces
                 // of 2048, 2048 and 904 characters.
-                string[] bytessss = getstr(filenum[i1], 2048);
+                string[] bytessss = getstr(chipImages[i1], 2048);
                 // Chunk count goes out little-endian in bytes 11 and 12; 300 chunks gives 0x2C
                 // then 0x01.
                 by1[11] = (byte)(bytessss.Length & 0xff);
@@ -446,7 +446,7 @@ namespace UpdataFw2
                 {
                     if (uhid != null)
                     { 
-                    usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                    reply = uhid.GetFeatureReport((byte)rupp);
                     Thread.Sleep(10);
                     byteList.AddRange(bytessss);
                     }
@@ -459,27 +459,27 @@ namespace UpdataFw2
                 }
                 // A null reply means no report came back; the device is reopened by VID and PID
                 // and polled until it answers, and after 100 tries the app restarts.
-                if (usb_Appqysa == null)
+                if (reply == null)
                 {
-                    timernum++;
-                    while (usb_Appqysa == null)
+                    pollCount++;
+                    while (reply == null)
                     {
-                        timernum++;
+                        pollCount++;
                         uhid = new UsbHidDevice(vp,pp);
                         uhid.DataReceived += DeviceDataReceived;
                         uhid.OnConnected += DeviceOnConnected;
                         uhid.OnDisConnected += DeviceOnDisConnected;
                         uhid.Connect();
                         Thread.Sleep(10);
-                        usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                        reply = uhid.GetFeatureReport((byte)rupp);
                         Thread.Sleep(10);
                         byteList.AddRange(bytessss);
-                        if (timernum == 100)
+                        if (pollCount == 100)
                         {
                             if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
                             {
 
-                                timernum = 0;
+                                pollCount = 0;
                                 // Both dialog results lead to the same step: the app exits and a
                                 // new instance is started from the same executable.
                                 Application.Exit();
@@ -488,7 +488,7 @@ namespace UpdataFw2
                             }
                             else
                             {
-                                timernum = 0;
+                                pollCount = 0;
                                 Application.Exit();
                                 System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
 
@@ -502,11 +502,11 @@ namespace UpdataFw2
                 {
                     // Byte 0 must echo this chip's report ID and byte 2 must be 0x02 before any
                     // chunk is sent; 0x03 and 0x01 in byte 2 lead to the branches below.
-                    if (usb_Appqysa[0] == (byte)rupp && usb_Appqysa[2] == 0x02)
+                    if (reply[0] == (byte)rupp && reply[2] == 0x02)
                     {
                         for (int i5 = 0; i5 < bytessss.Length; i5++)
                         {
-                            timernum = 0;
+                            pollCount = 0;
                             cks = 0;
                             // Each chunk frame is a 63-byte header followed by 1024 data bytes,
                             // 1087 in all; a new array keeps slot 62 at zero while the sum is
@@ -589,30 +589,30 @@ namespace UpdataFw2
                             uhid.SendFeatureReport((byte)rupp, by2);
                             Thread.Sleep(30);
 
-                            usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                            reply = uhid.GetFeatureReport((byte)rupp);
                             // If the check reply is null it is read again every 10 ms, and after
                             // 100 tries the app restarts.
-                            if (usb_Appqysa == null)
+                            if (reply == null)
                             {
-                                while (usb_Appqysa == null)
+                                while (reply == null)
                                 {
-                                    exrro++;
-                                    usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                    nullReplies++;
+                                    reply = uhid.GetFeatureReport((byte)rupp);
                                     Thread.Sleep(10);
                                     byteList.AddRange(bytessss);
-                                    if (exrro == 100)
+                                    if (nullReplies == 100)
                                     {
                                         this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
                                         if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
                                         {
-                                            exrro = 0;
+                                            nullReplies = 0;
                                             Application.Exit();
                                             System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
 
                                         }
                                         else
                                         {
-                                            exrro = 0;
+                                            nullReplies = 0;
                                             Application.Exit();
                                             System.Diagnostics.Process.Start(Assembly.GetExecutingAssembly().Location);
 
@@ -628,10 +628,10 @@ namespace UpdataFw2
                                 while (true)
                                 {
                                     //HID升级模式
-                                    if (usb_Appqysa[0] == (byte)rupp && usb_Appqysa[2] == 0x02)
+                                    if (reply[0] == (byte)rupp && reply[2] == 0x02)
                                     {
 
-                                        timernum = 0;
+                                        pollCount = 0;
                                         // Integer percent of chunks sent: with i5 at 50 of 101
                                         // chunks, d is 50.
                                         double d = (i5 + 1) * 100 / bytessss.Length;
@@ -684,9 +684,9 @@ namespace UpdataFw2
                                                 // Only the last chip acts on this reply. For any
                                                 // earlier chip the loop breaks and the outer loop
                                                 // moves on to the next image.
-                                                if (base3[2] == 0x02 && i1 == (filenum.Length - 1))
+                                                if (base3[2] == 0x02 && i1 == (chipImages.Length - 1))
                                                 {
-                                                    zoSum = 0;
+                                                    finishBusyCount = 0;
                                                     //发送App模式触发
                        
                                                     query[0] = 0x01;//app report ID
@@ -710,11 +710,11 @@ namespace UpdataFw2
                                                     }
                                                     query[62] += 0x60;
                                                     uhid.SendFeatureReport(0x60, query);
-                                                    timernum = 0;
+                                                    pollCount = 0;
                                                     byteList.Clear();
                                                     //升级成功，请断电或触发触摸
                                                     ProcessDelegate v = new ProcessDelegate(LabelShow);
-                                                    lbl_fail.Invoke(v);
+                                                    lbl_done.Invoke(v);
                                                     this.Invoke(new BTNUPDATE(UpdateFwBool), 0);
                                                     if (DialogResult.Yes == MessageBox.Show("Update complete", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Information))
                                                     {
@@ -730,16 +730,16 @@ namespace UpdataFw2
                                                     }
                                                     break;
                                                 }
-                                                else if (base3[2] == 0x01 && i1 == (filenum.Length - 1))
+                                                else if (base3[2] == 0x01 && i1 == (chipImages.Length - 1))
                                                 {
-                                                    zoSum++;
+                                                    finishBusyCount++;
 
-                                                    if (zoSum == 10)
+                                                    if (finishBusyCount == 10)
                                                         return;
 
                                                     Thread.Sleep(30);
                                                 }
-                                                else if (base3[2] == 0x03 && i1 == (filenum.Length - 1))
+                                                else if (base3[2] == 0x03 && i1 == (chipImages.Length - 1))
                                                 {
                                                     byteList.Clear();
                                                     ProcessDelegate z = new ProcessDelegate(LabelFail);
@@ -755,11 +755,11 @@ namespace UpdataFw2
                                         }
                                         break;
                                     }
-                                    else if (usb_Appqysa[2] == 0x03)
+                                    else if (reply[2] == 0x03)
                                     {
                                         //失败      StatusError = 0x03,                              
                                         failSum++;
-                                        SecFalg = true;
+                                        resending = true;
                                         break;
                                     }
                                     else
@@ -767,20 +767,20 @@ namespace UpdataFw2
                                         // Any other reply is polled every 10 ms for as long as
                                         // byte 2 stays 0x01, and the worker stops after 1000
                                         // polls.
-                                        timernum++;
+                                        pollCount++;
                                         this.Invoke(new TestTIMs(TestTIM));
-                                        usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                                        reply = uhid.GetFeatureReport((byte)rupp);
                                         Thread.Sleep(10);
-                                        while (usb_Appqysa[2] == 0x01)
+                                        while (reply[2] == 0x01)
                                         {
-                                            timernum++;
+                                            pollCount++;
                                             this.Invoke(new TestTIMs(TestTIM));
                                             Thread.Sleep(10);
-                                            usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
-                                            if (timernum == 1000)
+                                            reply = uhid.GetFeatureReport((byte)rupp);
+                                            if (pollCount == 1000)
                                                 return;
                                         }
-                                        if (timernum == 1000)
+                                        if (pollCount == 1000)
                                             return;
                                     }
                                 }
@@ -802,7 +802,7 @@ namespace UpdataFw2
                             // Resend loop of the rejected chunk. A 0x02 reply goes back to B, which
                             // moves on or finishes the chip; a 0x01 reply or three failures in total
                             // end it.
-                            while (SecFalg)
+                            while (resending)
                             {
                                 usb = new byte[1087];
                                 usb[0] = 0x03;//app report ID
@@ -876,26 +876,26 @@ namespace UpdataFw2
                                     by2[62] -= 255;
                                 uhid.SendFeatureReport((byte)rupp, by2);
                                 Thread.Sleep(30);
-                                usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
-                                if (usb_Appqysa[2] == 0x03)
+                                reply = uhid.GetFeatureReport((byte)rupp);
+                                if (reply[2] == 0x03)
                                 {
                                     failSum++;
                                 }
-                                else if (usb_Appqysa[2] == 0x02)
+                                else if (reply[2] == 0x02)
                                 {
                                     failSum = 0;
-                                    SecFalg = false;
+                                    resending = false;
                                     goto B;
                                 }
-                                else if (usb_Appqysa[2] == 0x01)
+                                else if (reply[2] == 0x01)
                                 {
-                                    usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
-                                    SecFalg = false;
+                                    reply = uhid.GetFeatureReport((byte)rupp);
+                                    resending = false;
                                     break;
                                 }
                                 if (failSum == 3)
                                 {
-                                    SecFalg = false;
+                                    resending = false;
                                     break;
                                 }
 
@@ -915,13 +915,13 @@ namespace UpdataFw2
                         }
                         break;
                     }
-                    else if (usb_Appqysa[2] == 0x03)
+                    else if (reply[2] == 0x03)
                     {
                         //升级失败                      
                         Thread.Sleep(50);
                         // A header rejected with 0x03 is resent through A up to three times in
                         // total before the failure is shown.
-                        while (usb_Appqysa[2] == 0x03)
+                        while (reply[2] == 0x03)
                         {
                             failSum++;
                             if (failSum == 3)//校验失败写入1
@@ -940,16 +940,16 @@ namespace UpdataFw2
                         }
                         break;
                     }
-                    else if (usb_Appqysa[2] == 0x01)
+                    else if (reply[2] == 0x01)
                     {
                         // While the header reply stays 0x01 it is read again, and on the second
                         // such read the app restarts.
-                        while (usb_Appqysa[2] == 0x01)
+                        while (reply[2] == 0x01)
                         {
-                            chank++;
-                            usb_Appqysa = uhid.GetFeatureReport((byte)rupp);
+                            busyReads++;
+                            reply = uhid.GetFeatureReport((byte)rupp);
                             Thread.Sleep(10);
-                            if (chank == 2)
+                            if (busyReads == 2)
                             {
                                 this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
                                 if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
@@ -977,7 +977,7 @@ namespace UpdataFw2
 
         private void TestTIM()
         {
-            label3.Text = timernum.ToString();
+            label3.Text = pollCount.ToString();
         }
         //hex转byte数组
         public static byte[] StrToHexByte(string hexString)
@@ -1011,8 +1011,8 @@ namespace UpdataFw2
         {
             this.label1.Visible = false;
             this.label12.Visible = false;
-            lbl_fail.Text = ("Completed");
-            this.lbl_fail.Visible = true;
+            lbl_done.Text = ("Completed");
+            this.lbl_done.Visible = true;
         }
         public void LabelFail()
         {
@@ -1073,8 +1073,8 @@ namespace UpdataFw2
         /// </summary>
         public string[] getstr(string strs, int len)
         {
-            double chank = (double)strs.Length;
-            string[] packages = new string[int.Parse(Math.Ceiling(chank / len).ToString())];
+            double length = (double)strs.Length;
+            string[] packages = new string[int.Parse(Math.Ceiling(length / len).ToString())];
             for (int i = 0; i < packages.Length; i++)
             {
                 // Caps the piece at what is left, so the last Substring never runs past the end.
@@ -1139,7 +1139,7 @@ namespace UpdataFw2
             this.btnCMin = new DMSkin.Controls.DMButtonMin();
             this.label12 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.lbl_fail = new System.Windows.Forms.Label();
+            this.lbl_done = new System.Windows.Forms.Label();
             this.processBar1 = new DMSkin.Metro.Controls.MetroProgressBar();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.timer2 = new System.Windows.Forms.Timer(this.components);
@@ -1340,16 +1340,16 @@ namespace UpdataFw2
             this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.label1.Visible = false;
             // 
-            // lbl_fail
+            // lbl_done
             // 
-            this.lbl_fail.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.lbl_fail.ForeColor = System.Drawing.Color.Gray;
-            this.lbl_fail.Location = new System.Drawing.Point(213, 196);
-            this.lbl_fail.Name = "lbl_fail";
-            this.lbl_fail.Size = new System.Drawing.Size(118, 18);
-            this.lbl_fail.TabIndex = 45;
-            this.lbl_fail.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.lbl_fail.Visible = false;
+            this.lbl_done.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lbl_done.ForeColor = System.Drawing.Color.Gray;
+            this.lbl_done.Location = new System.Drawing.Point(213, 196);
+            this.lbl_done.Name = "lbl_done";
+            this.lbl_done.Size = new System.Drawing.Size(118, 18);
+            this.lbl_done.TabIndex = 45;
+            this.lbl_done.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lbl_done.Visible = false;
             // 
             // processBar1
             // 
@@ -1453,7 +1453,7 @@ namespace UpdataFw2
             this.Controls.Add(this.btnCMin);
             this.Controls.Add(this.label12);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.lbl_fail);
+            this.Controls.Add(this.lbl_done);
             this.Controls.Add(this.processBar1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -94,9 +94,9 @@ namespace UpdataFw2.Tests
         public void EveryChipIsFlashedAndTheDeviceGoesBackToAppMode()
         {
             LoadAndUpdate("5760", "5770", 0);
-            Assert.IsTrue(Pump(() => Get<Label>("lbl_fail").Visible, 30000));
+            Assert.IsTrue(Pump(() => Get<Label>("lbl_done").Visible, 30000));
             Assert.IsTrue(DismissBox(), "the Update complete box, whose OK starts the program again");
-            Assert.AreEqual("Completed", Get<Label>("lbl_fail").Text);
+            Assert.AreEqual("Completed", Get<Label>("lbl_done").Text);
             Assert.AreEqual("100%", Get<Label>("label4").Text);
             Assert.AreEqual("2/2", Get<Label>("label12").Text);
             CollectionAssert.AreEqual(Padded(touch), File.ReadAllBytes(Path.Combine(folder, "chip-01.bin")));
@@ -112,7 +112,7 @@ namespace UpdataFw2.Tests
             Assert.IsTrue(Get<Label>("label1").Visible);
             Assert.IsFalse(Get<Label>("label1").InvokeRequired, "made visible on the window's thread, so that it paints");
             Assert.IsFalse(Get<Label>("label12").Visible, "the chip label no longer covers it");
-            Assert.IsFalse(Get<Label>("lbl_fail").Visible);
+            Assert.IsFalse(Get<Label>("lbl_done").Visible);
             Assert.IsTrue(File.Exists(Path.Combine(folder, "chip-01.bin")));
             Assert.IsFalse(File.Exists(Path.Combine(folder, "chip-02.bin")));
         }
