@@ -167,37 +167,37 @@ namespace UpdataFw2
             else
             { return; }
             this.txt_File.Text = (ofd.FileName);
-            string[] s = File.ReadAllLines(file, Encoding.Default);
-            string text_ss = "";
+            string[] lines = File.ReadAllLines(file, Encoding.Default);
+            string imageText = "";
             // Package layout by line: 1 version, 2 VID, 3 PID, 4 app ID, 6 chip count. The next
             // count lines describe the chips, and all lines after them form the images.
-            int ssw = Convert.ToInt16(s[6].Split(':')[1]);
-            for (int i = 7 + ssw; i < s.Length; i++)
+            int chipCount = Convert.ToInt16(lines[6].Split(':')[1]);
+            for (int i = 7 + chipCount; i < lines.Length; i++)
             {
-                text_ss += s[i];
+                imageText += lines[i];
             }
             this.lbl_fw.Text = "";
-            versionLine = s[1].Split(':');
+            versionLine = lines[1].Split(':');
             this.lbl_fw.Text = (versionLine[1]);
-            cksums = new int[ssw];
-            icnum = new int[ssw];
-            for (int i = 0; i < ssw; i++)
+            cksums = new int[chipCount];
+            icnum = new int[chipCount];
+            for (int i = 0; i < chipCount; i++)
             {
                 // A chip line looks like "name:02/1A2B". The hex after '/' is that chip's checksum
                 // (0x1A2B) and the hex between ':' and '/' is its chip number (2).
-                cksums[i] = Convert.ToInt32(s[i + 7].Split('/')[1], 16);
+                cksums[i] = Convert.ToInt32(lines[i + 7].Split('/')[1], 16);
             }
-            for (int i = 0; i < ssw; i++)
+            for (int i = 0; i < chipCount; i++)
             {
-                string str = s[i + 7].Split(':')[1];
+                string str = lines[i + 7].Split(':')[1];
                 icnum[i] = Convert.ToInt32(str.Split('/')[0], 16);
             }
-            this.txtvid = s[2].Split(':')[1];
-            this.txtpid = s[3].Split(':')[1];
-            this.txtappid = s[4].Split(':')[1];
+            this.txtvid = lines[2].Split(':')[1];
+            this.txtpid = lines[3].Split(':')[1];
+            this.txtappid = lines[4].Split(':')[1];
             // The image lines are joined into one string and split on '=', giving one hex string
             // per chip in the order they are sent.
-            chipImages = text_ss.Split('=');
+            chipImages = imageText.Split('=');
             lbl_vid2.Text = txtvid;
             lbl_pid2.Text = txtpid + "/" + txtappid;
             int vp = Convert.ToInt32(txtvid, 16);
@@ -219,21 +219,21 @@ namespace UpdataFw2
                 {
                     // Byte 5 of feature report 0x60 picks the path. 0x00 enables the update button
                     // at once, and 0x01 sends the switch command below.
-                    byte[] ss3 = uhid.GetFeatureReport(0x60);
+                    byte[] modeReport = uhid.GetFeatureReport(0x60);
                     Thread.Sleep(5);
-                    if (ss3 == null)
+                    if (modeReport == null)
                     {
-                        while (ss3 == null)
+                        while (modeReport == null)
                         {
-                            ss3 = uhid.GetFeatureReport(0x60);
+                            modeReport = uhid.GetFeatureReport(0x60);
                             Thread.Sleep(50);
                         }
                     }
-                    if (ss3[5] == 0x00)
+                    if (modeReport[5] == 0x00)
                     {
                         btn_upfw.Enabled = true;
                     }
-                    if (ss3[5] == 0x01)
+                    if (modeReport[5] == 0x01)
                     {
                         //App模式 发送升级指令
                         query[0] = 0x01;//app report ID
@@ -281,22 +281,22 @@ namespace UpdataFw2
                 uhid.Connect();
                 if (uhid.Connect())
                 {  //升级模式               
-                    byte[] ss3 = uhid.GetFeatureReport(0x60);
+                    byte[] modeReport = uhid.GetFeatureReport(0x60);
                     Thread.Sleep(5);
-                    if (ss3 == null)
+                    if (modeReport == null)
                     {
-                        while (ss3 == null)
+                        while (modeReport == null)
                         {
-                            ss3 = uhid.GetFeatureReport(0x60);
+                            modeReport = uhid.GetFeatureReport(0x60);
                             Thread.Sleep(50);
                         }
 
                     }
-                    if (ss3[5] == 0x00)
+                    if (modeReport[5] == 0x00)
                     {
                         btn_upfw.Enabled = true;
                     }
-                    if (ss3[5] == 0x01)
+                    if (modeReport[5] == 0x01)
                     {
                         //App模式 发送升级指令
                         query[0] = 0x01;//app report ID
@@ -382,63 +382,63 @@ namespace UpdataFw2
             int vp =Convert.ToInt32(txtvid, 16);
             int pp = Convert.ToInt32(txtpid, 16);
             int app = Convert.ToInt32(txtappid, 16);
-            byte[] by1 = new byte[63];
-            byte[] by2 = new byte[63];
-            byte[] usb = new byte[1087]; int cks = 0;
-            byte[] Usb_Appprogram = null;
+            byte[] header = new byte[63];
+            byte[] request = new byte[63];
+            byte[] chunkFrame = new byte[1087]; int cks = 0;
+            byte[] chunkData = null;
             byte[] reply = new byte[1088];
             //第几个HT文件
             Thread.Sleep(50);
             // Chips are sent strictly one after another; each pass resets the poll counter and
             // rebuilds the chunk list.
-            for (int i1 = 0; i1 < chipImages.Length; i1++)
+            for (int chip = 0; chip < chipImages.Length; chip++)
             {
                 pollCount = 0;
                 byteList.Clear();
                 chipsStarted++;
-                string flien = chipsStarted.ToString() + "/" + chipImages.Length;
+                string chipText = chipsStarted.ToString() + "/" + chipImages.Length;
                 // Header and status reports for a chip use report ID 0x60 plus that chip's number
                 // from the package file, so chip 2 talks on 0x62.
-                int rupp = 0x60 + icnum[i1];
+                int statusId = 0x60 + icnum[chip];
                 //第一步
-                by1[0] = 0x02;//app report ID
-                by1[1] = 0x0f;
-                by1[2] = 0x40;
-                by1[3] = 0x00;
-                by1[4] = 0x00;
-                by1[62] = 0;
+                header[0] = 0x02;//app report ID
+                header[1] = 0x0f;
+                header[2] = 0x40;
+                header[3] = 0x00;
+                header[4] = 0x00;
+                header[62] = 0;
                 for (int i = 5; i < 62; i++)
                 {
                     if (i < 16)
                     {
-                        by1[i] = 0x00;
+                        header[i] = 0x00;
                     }
                     else
-                        by1[i] = 0x0A;
+                        header[i] = 0x0A;
                 }
                 // Each chip image is cut into 2048-character pieces; two hex digits make one byte,
                 // so each piece becomes one 1024-byte chunk. A 5000-character image gives 3 pieces
                 // of 2048, 2048 and 904 characters.
-                string[] bytessss = getstr(chipImages[i1], 2048);
+                string[] chunks = getstr(chipImages[chip], 2048);
                 // Chunk count goes out little-endian in bytes 11 and 12; 300 chunks gives 0x2C
                 // then 0x01.
-                by1[11] = (byte)(bytessss.Length & 0xff);
-                by1[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                header[11] = (byte)(chunks.Length & 0xff);
+                header[12] = (byte)((chunks.Length >> 8) & 0xff);
                 // Checksum is the byte sum of bytes 0 to 61, which wraps at 256 because the slot
                 // is a byte, plus the report ID.
-                for (int i = 0; i < by1.Length - 1; i++)
+                for (int i = 0; i < header.Length - 1; i++)
                 {
-                    by1[62] += by1[i];
-                    if (by1[62] > 255)
-                        by1[62] -= 255;
+                    header[62] += header[i];
+                    if (header[62] > 255)
+                        header[62] -= 255;
                 }
-                by1[62] += (byte)rupp;
-                if (by1[62] > 255)
-                    by1[62] -= 255;
+                header[62] += (byte)statusId;
+                if (header[62] > 255)
+                    header[62] -= 255;
 
             // A device error reply jumps back here to resend this chip's header with the same
             // chunk count.
-            A: uhid.SendFeatureReport((byte)rupp, by1);
+            A: uhid.SendFeatureReport((byte)statusId, header);
                 Thread.Sleep(10);
                 //第二步
                 //读取USB 判断第一次状态
@@ -446,9 +446,9 @@ namespace UpdataFw2
                 {
                     if (uhid != null)
                     { 
-                    reply = uhid.GetFeatureReport((byte)rupp);
+                    reply = uhid.GetFeatureReport((byte)statusId);
                     Thread.Sleep(10);
-                    byteList.AddRange(bytessss);
+                    byteList.AddRange(chunks);
                     }
                 }
                 catch
@@ -471,9 +471,9 @@ namespace UpdataFw2
                         uhid.OnDisConnected += DeviceOnDisConnected;
                         uhid.Connect();
                         Thread.Sleep(10);
-                        reply = uhid.GetFeatureReport((byte)rupp);
+                        reply = uhid.GetFeatureReport((byte)statusId);
                         Thread.Sleep(10);
-                        byteList.AddRange(bytessss);
+                        byteList.AddRange(chunks);
                         if (pollCount == 100)
                         {
                             if (DialogResult.Yes == MessageBox.Show("Update error", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error))
@@ -502,48 +502,48 @@ namespace UpdataFw2
                 {
                     // Byte 0 must echo this chip's report ID and byte 2 must be 0x02 before any
                     // chunk is sent; 0x03 and 0x01 in byte 2 lead to the branches below.
-                    if (reply[0] == (byte)rupp && reply[2] == 0x02)
+                    if (reply[0] == (byte)statusId && reply[2] == 0x02)
                     {
-                        for (int i5 = 0; i5 < bytessss.Length; i5++)
+                        for (int chunk = 0; chunk < chunks.Length; chunk++)
                         {
                             pollCount = 0;
                             cks = 0;
                             // Each chunk frame is a 63-byte header followed by 1024 data bytes,
                             // 1087 in all; a new array keeps slot 62 at zero while the sum is
                             // taken.
-                            usb = new byte[1087];
-                            usb[0] = 0x03;//app report ID
-                            usb[1] = 0x0f;
-                            usb[2] = 0x40;
-                            usb[3] = 0x04;
-                            usb[4] = 0x00;
+                            chunkFrame = new byte[1087];
+                            chunkFrame[0] = 0x03;//app report ID
+                            chunkFrame[1] = 0x0f;
+                            chunkFrame[2] = 0x40;
+                            chunkFrame[3] = 0x04;
+                            chunkFrame[4] = 0x00;
                             //包序号
                             for (int i = 5; i < 62; i++)
                             {
                                 if (i < 16)
                                 {
-                                    usb[i] = 0x00;
+                                    chunkFrame[i] = 0x00;
                                 }
                                 else
-                                    usb[i] = 0x0A;
+                                    chunkFrame[i] = 0x0A;
                             }
 
                             //包序号2个字节为9，10
-                            usb[9] = (byte)(i5 & 0xff);
-                            usb[10] = (byte)((i5 >> 8) & 0xff);
-                            usb[11] = (byte)(bytessss.Length & 0xff);
-                            usb[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                            chunkFrame[9] = (byte)(chunk & 0xff);
+                            chunkFrame[10] = (byte)((chunk >> 8) & 0xff);
+                            chunkFrame[11] = (byte)(chunks.Length & 0xff);
+                            chunkFrame[12] = (byte)((chunks.Length >> 8) & 0xff);
                             //数据总长度
-                            Usb_Appprogram = CopyToBig(Usb_Appprogram, StrToHexByte(bytessss[i5]));
+                            chunkData = CopyToBig(chunkData, StrToHexByte(chunks[chunk]));
                             for (int i = 0; i < 1024; i++)
                             {
-                                usb[i + 63] = Usb_Appprogram[i];
+                                chunkFrame[i + 63] = chunkData[i];
                             }
 
                             //计算checksum
-                            for (int i = 0; i < usb.Length; i++)
+                            for (int i = 0; i < chunkFrame.Length; i++)
                             {
-                                cks += usb[i];
+                                cks += chunkFrame[i];
                                 if (cks > 255)
                                 {
                                     cks = cks - 255;
@@ -552,44 +552,44 @@ namespace UpdataFw2
                             }
                             // Chunk data goes on report ID 0x70 plus the chip number, apart from
                             // the 0x60-based status ID.
-                            int sd = 0x70 + icnum[i1];
-                            usb[62] = (byte)(cks + sd);
+                            int dataId = 0x70 + icnum[chip];
+                            chunkFrame[62] = (byte)(cks + dataId);
                             //发送数据   
-                            uhid.SendFeatureReport((byte)sd, usb);
+                            uhid.SendFeatureReport((byte)dataId, chunkFrame);
                             //校验数据
-                            by2[0] = 0x04;
-                            by2[1] = 0x0f;
-                            by2[2] = 0x40;
-                            by2[3] = 0x00;
-                            by2[4] = 0x00;
-                            by2[62] = 0;
+                            request[0] = 0x04;
+                            request[1] = 0x0f;
+                            request[2] = 0x40;
+                            request[3] = 0x00;
+                            request[4] = 0x00;
+                            request[62] = 0;
                             for (int i = 5; i < 62; i++)
                             {
                                 if (i < 16)
                                 {
-                                    by2[i] = 0x00;
+                                    request[i] = 0x00;
                                 }
                                 else
-                                    by2[i] = 0x0A;
+                                    request[i] = 0x0A;
                             }
                             //包序号
-                            by2[9] = (byte)(i5 & 0xff);
-                            by2[10] = (byte)((i5 >> 8) & 0xff);
-                            by2[11] = (byte)(bytessss.Length & 0xff);
-                            by2[12] = (byte)((bytessss.Length >> 8) & 0xff);
-                            for (int i = 0; i < by2.Length - 1; i++)
+                            request[9] = (byte)(chunk & 0xff);
+                            request[10] = (byte)((chunk >> 8) & 0xff);
+                            request[11] = (byte)(chunks.Length & 0xff);
+                            request[12] = (byte)((chunks.Length >> 8) & 0xff);
+                            for (int i = 0; i < request.Length - 1; i++)
                             {
-                                by2[62] += by2[i];
-                                if (by2[62] > 255)
-                                    by2[62] -= 255;
+                                request[62] += request[i];
+                                if (request[62] > 255)
+                                    request[62] -= 255;
                             }
-                            by2[62] += (byte)rupp;
-                            if (by2[62] > 255)
-                                by2[62] -= 255;
-                            uhid.SendFeatureReport((byte)rupp, by2);
+                            request[62] += (byte)statusId;
+                            if (request[62] > 255)
+                                request[62] -= 255;
+                            uhid.SendFeatureReport((byte)statusId, request);
                             Thread.Sleep(30);
 
-                            reply = uhid.GetFeatureReport((byte)rupp);
+                            reply = uhid.GetFeatureReport((byte)statusId);
                             // If the check reply is null it is read again every 10 ms, and after
                             // 100 tries the app restarts.
                             if (reply == null)
@@ -597,9 +597,9 @@ namespace UpdataFw2
                                 while (reply == null)
                                 {
                                     nullReplies++;
-                                    reply = uhid.GetFeatureReport((byte)rupp);
+                                    reply = uhid.GetFeatureReport((byte)statusId);
                                     Thread.Sleep(10);
-                                    byteList.AddRange(bytessss);
+                                    byteList.AddRange(chunks);
                                     if (nullReplies == 100)
                                     {
                                         this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
@@ -628,63 +628,63 @@ namespace UpdataFw2
                                 while (true)
                                 {
                                     //HID升级模式
-                                    if (reply[0] == (byte)rupp && reply[2] == 0x02)
+                                    if (reply[0] == (byte)statusId && reply[2] == 0x02)
                                     {
 
                                         pollCount = 0;
-                                        // Integer percent of chunks sent: with i5 at 50 of 101
-                                        // chunks, d is 50.
-                                        double d = (i5 + 1) * 100 / bytessss.Length;
-                                        this.Invoke(new PROCESSBAR(ProcessBar), 100, (int)d);
-                                        this.Invoke(new SHOWMSG(LabelMsg), d.ToString());
-                                        this.Invoke(new FlIETEST(FileBaifen), flien, true);
+                                        // Integer percent of chunks sent: with chunk at 50 of 101
+                                        // chunks, percent is 50.
+                                        double percent = (chunk + 1) * 100 / chunks.Length;
+                                        this.Invoke(new PROCESSBAR(ProcessBar), 100, (int)percent);
+                                        this.Invoke(new SHOWMSG(LabelMsg), percent.ToString());
+                                        this.Invoke(new FlIETEST(FileBaifen), chipText, true);
                                         // Once the last chunk of this chip is confirmed, a 0x05
                                         // request asks the device to finish the chip.
-                                        if (i5 == (bytessss.Length - 1))
+                                        if (chunk == (chunks.Length - 1))
                                         {
                                             //发送升级升触发指令                 
-                                            by2[0] = 0x05;
-                                            by2[1] = 0x0f;
-                                            by2[2] = 0x40;
-                                            by2[3] = 0x00;
-                                            by2[4] = 0x00;
-                                            by2[62] = 0;
+                                            request[0] = 0x05;
+                                            request[1] = 0x0f;
+                                            request[2] = 0x40;
+                                            request[3] = 0x00;
+                                            request[4] = 0x00;
+                                            request[62] = 0;
                                             for (int i = 5; i < 62; i++)
                                             {
                                                 if (i < 16)
                                                 {
-                                                    by2[i] = 0x00;
+                                                    request[i] = 0x00;
                                                 }
                                                 else
-                                                    by2[i] = 0x0A;
+                                                    request[i] = 0x0A;
                                             }
                                             //包序号
-                                            by2[9] = (byte)(i5 & 0xff);
-                                            by2[10] = (byte)((i5 >> 8) & 0xff);
-                                            by2[11] = (byte)(bytessss.Length & 0xff);
-                                            by2[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                                            request[9] = (byte)(chunk & 0xff);
+                                            request[10] = (byte)((chunk >> 8) & 0xff);
+                                            request[11] = (byte)(chunks.Length & 0xff);
+                                            request[12] = (byte)((chunks.Length >> 8) & 0xff);
                                             //文件CRC            
-                                            by2[13] = (byte)(cksums[i1] & 0xff);
-                                            by2[14] = (byte)((cksums[i1] >> 8) & 0xff);
-                                            for (int i = 0; i < by2.Length - 1; i++)
+                                            request[13] = (byte)(cksums[chip] & 0xff);
+                                            request[14] = (byte)((cksums[chip] >> 8) & 0xff);
+                                            for (int i = 0; i < request.Length - 1; i++)
                                             {
-                                                by2[62] += by2[i];
-                                                if (by2[62] > 255)
-                                                    by2[62] -= 255;
+                                                request[62] += request[i];
+                                                if (request[62] > 255)
+                                                    request[62] -= 255;
                                             }
-                                            by2[62] += (byte)rupp;
-                                            if (by2[62] > 255)
-                                                by2[62] -= 255;
-                                            uhid.SendFeatureReport((byte)rupp, by2);
+                                            request[62] += (byte)statusId;
+                                            if (request[62] > 255)
+                                                request[62] -= 255;
+                                            uhid.SendFeatureReport((byte)statusId, request);
                                             Thread.Sleep(30);
                                             //传输成功
                                             while (true)
                                             {
-                                                byte[] base3 = uhid.GetFeatureReport((byte)rupp);
+                                                byte[] finishReply = uhid.GetFeatureReport((byte)statusId);
                                                 // Only the last chip acts on this reply. For any
                                                 // earlier chip the loop breaks and the outer loop
                                                 // moves on to the next image.
-                                                if (base3[2] == 0x02 && i1 == (chipImages.Length - 1))
+                                                if (finishReply[2] == 0x02 && chip == (chipImages.Length - 1))
                                                 {
                                                     finishBusyCount = 0;
                                                     //发送App模式触发
@@ -730,7 +730,7 @@ namespace UpdataFw2
                                                     }
                                                     break;
                                                 }
-                                                else if (base3[2] == 0x01 && i1 == (chipImages.Length - 1))
+                                                else if (finishReply[2] == 0x01 && chip == (chipImages.Length - 1))
                                                 {
                                                     finishBusyCount++;
 
@@ -739,7 +739,7 @@ namespace UpdataFw2
 
                                                     Thread.Sleep(30);
                                                 }
-                                                else if (base3[2] == 0x03 && i1 == (chipImages.Length - 1))
+                                                else if (finishReply[2] == 0x03 && chip == (chipImages.Length - 1))
                                                 {
                                                     byteList.Clear();
                                                     ProcessDelegate z = new ProcessDelegate(LabelFail);
@@ -769,14 +769,14 @@ namespace UpdataFw2
                                         // polls.
                                         pollCount++;
                                         this.Invoke(new TestTIMs(TestTIM));
-                                        reply = uhid.GetFeatureReport((byte)rupp);
+                                        reply = uhid.GetFeatureReport((byte)statusId);
                                         Thread.Sleep(10);
                                         while (reply[2] == 0x01)
                                         {
                                             pollCount++;
                                             this.Invoke(new TestTIMs(TestTIM));
                                             Thread.Sleep(10);
-                                            reply = uhid.GetFeatureReport((byte)rupp);
+                                            reply = uhid.GetFeatureReport((byte)statusId);
                                             if (pollCount == 1000)
                                                 return;
                                         }
@@ -804,79 +804,79 @@ namespace UpdataFw2
                             // end it.
                             while (resending)
                             {
-                                usb = new byte[1087];
-                                usb[0] = 0x03;//app report ID
-                                usb[1] = 0x0f;
-                                usb[2] = 0x40;
-                                usb[3] = 0x04;
-                                usb[4] = 0x00;
-                                usb[62] = 0;
+                                chunkFrame = new byte[1087];
+                                chunkFrame[0] = 0x03;//app report ID
+                                chunkFrame[1] = 0x0f;
+                                chunkFrame[2] = 0x40;
+                                chunkFrame[3] = 0x04;
+                                chunkFrame[4] = 0x00;
+                                chunkFrame[62] = 0;
                                 //包序号
                                 for (int i = 5; i < 62; i++)
                                 {
                                     if (i < 16)
                                     {
-                                        usb[i] = 0x00;
+                                        chunkFrame[i] = 0x00;
                                     }
                                     else
-                                        usb[i] = 0x0A;
+                                        chunkFrame[i] = 0x0A;
                                 }
                                 //包序号2个字节为9，10
-                                usb[9] = (byte)(i5 & 0xff);
-                                usb[10] = (byte)((i5 >> 8) & 0xff);
-                                usb[11] = (byte)(bytessss.Length & 0xff);
-                                usb[12] = (byte)((bytessss.Length >> 8) & 0xff);
+                                chunkFrame[9] = (byte)(chunk & 0xff);
+                                chunkFrame[10] = (byte)((chunk >> 8) & 0xff);
+                                chunkFrame[11] = (byte)(chunks.Length & 0xff);
+                                chunkFrame[12] = (byte)((chunks.Length >> 8) & 0xff);
                                 //数据总长度
                                 for (int i = 0; i < 1024; i++)
                                 {
-                                    usb[i + 63] = Usb_Appprogram[i];
+                                    chunkFrame[i + 63] = chunkData[i];
                                 }
                                 //计算checksum
                                 cks = 0;
-                                for (int i = 0; i < usb.Length; i++)
+                                for (int i = 0; i < chunkFrame.Length; i++)
                                 {
-                                    cks += usb[i];
+                                    cks += chunkFrame[i];
                                     if (cks > 255)
                                     {
                                         cks = cks - 255;
                                     }
                                 }
-                                sd = 0x70 + icnum[i1];
-                                usb[62] = (byte)(cks + sd);
-                                uhid.SendFeatureReport((byte)sd, usb);
+                                dataId = 0x70 + icnum[chip];
+                                chunkFrame[62] = (byte)(cks + dataId);
+                                uhid.SendFeatureReport((byte)dataId, chunkFrame);
                                 //校验数据
-                                by2[0] = 0x04;
-                                by2[1] = 0x0f;
-                                by2[2] = 0x40;
-                                by2[3] = 0x00;
-                                by2[4] = 0x00;
-                                by2[62] = 0;
+                                request[0] = 0x04;
+                                request[1] = 0x0f;
+                                request[2] = 0x40;
+                                request[3] = 0x00;
+                                request[4] = 0x00;
+                                request[62] = 0;
                                 for (int i = 5; i < 62; i++)
                                 {
                                     if (i < 16)
                                     {
-                                        by2[i] = 0x00;
+                                        request[i] = 0x00;
                                     }
                                     else
-                                        by2[i] = 0x0A;
+                                        request[i] = 0x0A;
                                 }
                                 //包序号
-                                by2[9] = (byte)(i5 & 0xff);
-                                by2[10] = (byte)((i5 >> 8) & 0xff);
-                                by2[11] = (byte)(bytessss.Length & 0xff);
-                                by2[12] = (byte)((bytessss.Length >> 8) & 0xff);
-                                for (int i = 0; i < by2.Length - 1; i++)
+                                request[9] = (byte)(chunk & 0xff);
+                                request[10] = (byte)((chunk >> 8) & 0xff);
+                                request[11] = (byte)(chunks.Length & 0xff);
+                                request[12] = (byte)((chunks.Length >> 8) & 0xff);
+                                for (int i = 0; i < request.Length - 1; i++)
                                 {
-                                    by2[62] += by2[i];
-                                    if (by2[62] > 255)
-                                        by2[62] -= 255;
+                                    request[62] += request[i];
+                                    if (request[62] > 255)
+                                        request[62] -= 255;
                                 }
-                                by2[62] += (byte)rupp;
-                                if (by2[62] > 255)
-                                    by2[62] -= 255;
-                                uhid.SendFeatureReport((byte)rupp, by2);
+                                request[62] += (byte)statusId;
+                                if (request[62] > 255)
+                                    request[62] -= 255;
+                                uhid.SendFeatureReport((byte)statusId, request);
                                 Thread.Sleep(30);
-                                reply = uhid.GetFeatureReport((byte)rupp);
+                                reply = uhid.GetFeatureReport((byte)statusId);
                                 if (reply[2] == 0x03)
                                 {
                                     failSum++;
@@ -889,7 +889,7 @@ namespace UpdataFw2
                                 }
                                 else if (reply[2] == 0x01)
                                 {
-                                    reply = uhid.GetFeatureReport((byte)rupp);
+                                    reply = uhid.GetFeatureReport((byte)statusId);
                                     resending = false;
                                     break;
                                 }
@@ -947,7 +947,7 @@ namespace UpdataFw2
                         while (reply[2] == 0x01)
                         {
                             busyReads++;
-                            reply = uhid.GetFeatureReport((byte)rupp);
+                            reply = uhid.GetFeatureReport((byte)statusId);
                             Thread.Sleep(10);
                             if (busyReads == 2)
                             {
