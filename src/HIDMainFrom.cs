@@ -71,7 +71,7 @@ namespace UpdataFw2
         private IContainer components = null;
 
         private delegate void BTNUPDATE(int num);
-        private delegate void FlIETEST(string str, bool bol);
+        private delegate void SHOWCHIP(string str, bool bol);
         private delegate void PROCESSBAR(int max, int value);
         private delegate void ProcessDelegate();
         private delegate void SHOWMSG(string msg);
@@ -419,7 +419,7 @@ namespace UpdataFw2
                 // Each chip image is cut into 2048-character pieces; two hex digits make one byte,
                 // so each piece becomes one 1024-byte chunk. A 5000-character image gives 3 pieces
                 // of 2048, 2048 and 904 characters.
-                string[] chunks = getstr(chipImages[chip], 2048);
+                string[] chunks = SplitString(chipImages[chip], 2048);
                 // Chunk count goes out little-endian in bytes 11 and 12; 300 chunks gives 0x2C
                 // then 0x01.
                 header[11] = (byte)(chunks.Length & 0xff);
@@ -637,7 +637,7 @@ namespace UpdataFw2
                                         double percent = (chunk + 1) * 100 / chunks.Length;
                                         this.Invoke(new PROCESSBAR(ProcessBar), 100, (int)percent);
                                         this.Invoke(new SHOWMSG(LabelMsg), percent.ToString());
-                                        this.Invoke(new FlIETEST(FileBaifen), chipText, true);
+                                        this.Invoke(new SHOWCHIP(LabelChip), chipText, true);
                                         // Once the last chunk of this chip is confirmed, a 0x05
                                         // request asks the device to finish the chip.
                                         if (chunk == (chunks.Length - 1))
@@ -993,7 +993,7 @@ namespace UpdataFw2
 
         #region 控件值传递
         /// 跨线程修改控件信息比如lable 
-        public void FileBaifen(string str, bool bol)
+        public void LabelChip(string str, bool bol)
         {
             label12.Visible = bol;
             label12.Text = str;
@@ -1042,7 +1042,7 @@ namespace UpdataFw2
         /// <summary>
         /// Low byte of the plain byte sum; a sum of 0x1234 gives 0x34.
         /// </summary>
-        private static byte SunCheckL(byte[] bytes)
+        private static byte SumCheckL(byte[] bytes)
         {
             int sum = 0;
             for (int i = 0; i < bytes.Length; i++)
@@ -1056,7 +1056,7 @@ namespace UpdataFw2
         /// <summary>
         /// High byte of the same sum; a sum of 0x1234 gives 0x12.
         /// </summary>
-        private static byte SunCheckH(byte[] bytes)
+        private static byte SumCheckH(byte[] bytes)
         {
             int sum = 0;
             for (int i = 0; i < bytes.Length; i++)
@@ -1071,18 +1071,18 @@ namespace UpdataFw2
         /// Splits into pieces of len characters with a shorter last piece; an empty string gives an
         /// empty array.
         /// </summary>
-        public string[] getstr(string strs, int len)
+        public string[] SplitString(string strs, int len)
         {
             double length = (double)strs.Length;
-            string[] packages = new string[int.Parse(Math.Ceiling(length / len).ToString())];
-            for (int i = 0; i < packages.Length; i++)
+            string[] pieces = new string[int.Parse(Math.Ceiling(length / len).ToString())];
+            for (int i = 0; i < pieces.Length; i++)
             {
                 // Caps the piece at what is left, so the last Substring never runs past the end.
                 len = len <= strs.Length ? len : strs.Length;
-                packages[i] = strs.Substring(0, len);
+                pieces[i] = strs.Substring(0, len);
                 strs = strs.Substring(len, strs.Length - len);
             }
-            return packages;
+            return pieces;
         }
         /// <summary>
         /// 0 disables and 1 enables btn_upfw; 2 hides and 3 shows label4. Other values do
