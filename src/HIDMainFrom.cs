@@ -166,7 +166,7 @@ namespace UpdataFw2
             }
             else
             { return; }
-            this.txt_File.Text = (ofd.FileName);
+            this.txt_File.Text = ofd.FileName;
             string[] lines = File.ReadAllLines(file, Encoding.Default);
             string imageText = "";
             // Package layout by line: 1 version, 2 VID, 3 PID, 4 app ID, 6 chip count. The next
@@ -178,7 +178,7 @@ namespace UpdataFw2
             }
             this.lbl_fw.Text = "";
             versionLine = lines[1].Split(':');
-            this.lbl_fw.Text = (versionLine[1]);
+            this.lbl_fw.Text = versionLine[1];
             cksums = new int[chipCount];
             icnum = new int[chipCount];
             for (int i = 0; i < chipCount; i++)
@@ -353,7 +353,7 @@ namespace UpdataFw2
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            byte[] bby = uhid.GetFeatureReport(96);
+            uhid.GetFeatureReport(96);
             label1.Visible = false;
         }
 
@@ -381,7 +381,6 @@ namespace UpdataFw2
             this.Invoke(new BTNUPDATE(UpdateFwBool), 3);
             int vp =Convert.ToInt32(txtvid, 16);
             int pp = Convert.ToInt32(txtpid, 16);
-            int app = Convert.ToInt32(txtappid, 16);
             byte[] header = new byte[63];
             byte[] request = new byte[63];
             byte[] chunkFrame = new byte[1087]; int cks = 0;
@@ -399,7 +398,7 @@ namespace UpdataFw2
                 string chipText = chipsStarted.ToString() + "/" + chipImages.Length;
                 // Header and status reports for a chip use report ID 0x60 plus that chip's number
                 // from the package file, so chip 2 talks on 0x62.
-                int statusId = 0x60 + icnum[chip];
+                byte statusId = (byte)(0x60 + icnum[chip]);
                 //第一步
                 header[0] = 0x02;//app report ID
                 header[1] = 0x0f;
@@ -432,13 +431,13 @@ namespace UpdataFw2
                     if (header[62] > 255)
                         header[62] -= 255;
                 }
-                header[62] += (byte)statusId;
+                header[62] += statusId;
                 if (header[62] > 255)
                     header[62] -= 255;
 
             // A device error reply jumps back here to resend this chip's header with the same
             // chunk count.
-            A: uhid.SendFeatureReport((byte)statusId, header);
+            A: uhid.SendFeatureReport(statusId, header);
                 Thread.Sleep(10);
                 //第二步
                 //读取USB 判断第一次状态
@@ -446,7 +445,7 @@ namespace UpdataFw2
                 {
                     if (uhid != null)
                     { 
-                    reply = uhid.GetFeatureReport((byte)statusId);
+                    reply = uhid.GetFeatureReport(statusId);
                     Thread.Sleep(10);
                     byteList.AddRange(chunks);
                     }
@@ -471,7 +470,7 @@ namespace UpdataFw2
                         uhid.OnDisConnected += DeviceOnDisConnected;
                         uhid.Connect();
                         Thread.Sleep(10);
-                        reply = uhid.GetFeatureReport((byte)statusId);
+                        reply = uhid.GetFeatureReport(statusId);
                         Thread.Sleep(10);
                         byteList.AddRange(chunks);
                         if (pollCount == 100)
@@ -502,7 +501,7 @@ namespace UpdataFw2
                 {
                     // Byte 0 must echo this chip's report ID and byte 2 must be 0x02 before any
                     // chunk is sent; 0x03 and 0x01 in byte 2 lead to the branches below.
-                    if (reply[0] == (byte)statusId && reply[2] == 0x02)
+                    if (reply[0] == statusId && reply[2] == 0x02)
                     {
                         for (int chunk = 0; chunk < chunks.Length; chunk++)
                         {
@@ -583,13 +582,13 @@ namespace UpdataFw2
                                 if (request[62] > 255)
                                     request[62] -= 255;
                             }
-                            request[62] += (byte)statusId;
+                            request[62] += statusId;
                             if (request[62] > 255)
                                 request[62] -= 255;
-                            uhid.SendFeatureReport((byte)statusId, request);
+                            uhid.SendFeatureReport(statusId, request);
                             Thread.Sleep(30);
 
-                            reply = uhid.GetFeatureReport((byte)statusId);
+                            reply = uhid.GetFeatureReport(statusId);
                             // If the check reply is null it is read again every 10 ms, and after
                             // 100 tries the app restarts.
                             if (reply == null)
@@ -597,7 +596,7 @@ namespace UpdataFw2
                                 while (reply == null)
                                 {
                                     nullReplies++;
-                                    reply = uhid.GetFeatureReport((byte)statusId);
+                                    reply = uhid.GetFeatureReport(statusId);
                                     Thread.Sleep(10);
                                     byteList.AddRange(chunks);
                                     if (nullReplies == 100)
@@ -628,14 +627,14 @@ namespace UpdataFw2
                                 while (true)
                                 {
                                     //HID升级模式
-                                    if (reply[0] == (byte)statusId && reply[2] == 0x02)
+                                    if (reply[0] == statusId && reply[2] == 0x02)
                                     {
 
                                         pollCount = 0;
                                         // Integer percent of chunks sent: with chunk at 50 of 101
                                         // chunks, percent is 50.
-                                        double percent = (chunk + 1) * 100 / chunks.Length;
-                                        this.Invoke(new PROCESSBAR(ProcessBar), 100, (int)percent);
+                                        int percent = (chunk + 1) * 100 / chunks.Length;
+                                        this.Invoke(new PROCESSBAR(ProcessBar), 100, percent);
                                         this.Invoke(new SHOWMSG(LabelMsg), percent.ToString());
                                         this.Invoke(new SHOWCHIP(LabelChip), chipText, true);
                                         // Once the last chunk of this chip is confirmed, a 0x05
@@ -672,15 +671,15 @@ namespace UpdataFw2
                                                 if (request[62] > 255)
                                                     request[62] -= 255;
                                             }
-                                            request[62] += (byte)statusId;
+                                            request[62] += statusId;
                                             if (request[62] > 255)
                                                 request[62] -= 255;
-                                            uhid.SendFeatureReport((byte)statusId, request);
+                                            uhid.SendFeatureReport(statusId, request);
                                             Thread.Sleep(30);
                                             //传输成功
                                             while (true)
                                             {
-                                                byte[] finishReply = uhid.GetFeatureReport((byte)statusId);
+                                                byte[] finishReply = uhid.GetFeatureReport(statusId);
                                                 // Only the last chip acts on this reply. For any
                                                 // earlier chip the loop breaks and the outer loop
                                                 // moves on to the next image.
@@ -713,8 +712,7 @@ namespace UpdataFw2
                                                     pollCount = 0;
                                                     byteList.Clear();
                                                     //升级成功，请断电或触发触摸
-                                                    ProcessDelegate v = new ProcessDelegate(LabelShow);
-                                                    lbl_done.Invoke(v);
+                                                    lbl_done.Invoke(new ProcessDelegate(LabelShow));
                                                     this.Invoke(new BTNUPDATE(UpdateFwBool), 0);
                                                     if (DialogResult.Yes == MessageBox.Show("Update complete", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Information))
                                                     {
@@ -742,8 +740,7 @@ namespace UpdataFw2
                                                 else if (finishReply[2] == 0x03 && chip == (chipImages.Length - 1))
                                                 {
                                                     byteList.Clear();
-                                                    ProcessDelegate z = new ProcessDelegate(LabelFail);
-                                                    this.Invoke(z);
+                                                    this.Invoke(new ProcessDelegate(LabelFail));
                                                     Thread.Sleep(100);
                                                     failSum = 0;
                                                     this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
@@ -769,14 +766,14 @@ namespace UpdataFw2
                                         // polls.
                                         pollCount++;
                                         this.Invoke(new TestTIMs(TestTIM));
-                                        reply = uhid.GetFeatureReport((byte)statusId);
+                                        reply = uhid.GetFeatureReport(statusId);
                                         Thread.Sleep(10);
                                         while (reply[2] == 0x01)
                                         {
                                             pollCount++;
                                             this.Invoke(new TestTIMs(TestTIM));
                                             Thread.Sleep(10);
-                                            reply = uhid.GetFeatureReport((byte)statusId);
+                                            reply = uhid.GetFeatureReport(statusId);
                                             if (pollCount == 1000)
                                                 return;
                                         }
@@ -871,12 +868,12 @@ namespace UpdataFw2
                                     if (request[62] > 255)
                                         request[62] -= 255;
                                 }
-                                request[62] += (byte)statusId;
+                                request[62] += statusId;
                                 if (request[62] > 255)
                                     request[62] -= 255;
-                                uhid.SendFeatureReport((byte)statusId, request);
+                                uhid.SendFeatureReport(statusId, request);
                                 Thread.Sleep(30);
-                                reply = uhid.GetFeatureReport((byte)statusId);
+                                reply = uhid.GetFeatureReport(statusId);
                                 if (reply[2] == 0x03)
                                 {
                                     failSum++;
@@ -889,7 +886,7 @@ namespace UpdataFw2
                                 }
                                 else if (reply[2] == 0x01)
                                 {
-                                    reply = uhid.GetFeatureReport((byte)statusId);
+                                    reply = uhid.GetFeatureReport(statusId);
                                     resending = false;
                                     break;
                                 }
@@ -905,8 +902,7 @@ namespace UpdataFw2
                             if (failSum == 3)//校验失败写入1
                             {
                                 byteList.Clear();
-                                ProcessDelegate z = new ProcessDelegate(LabelFail);
-                                this.Invoke(z);
+                                this.Invoke(new ProcessDelegate(LabelFail));
                                 Thread.Sleep(100);
                                 failSum = 0;
                                 this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
@@ -927,8 +923,7 @@ namespace UpdataFw2
                             if (failSum == 3)//校验失败写入1
                             {
                                 byteList.Clear();
-                                ProcessDelegate z = new ProcessDelegate(LabelFail);
-                                this.Invoke(z);
+                                this.Invoke(new ProcessDelegate(LabelFail));
                                 Thread.Sleep(100);
                                 failSum = 0;
                                 this.Invoke(new BTNUPDATE(UpdateFwBool), 1);
@@ -947,7 +942,7 @@ namespace UpdataFw2
                         while (reply[2] == 0x01)
                         {
                             busyReads++;
-                            reply = uhid.GetFeatureReport((byte)statusId);
+                            reply = uhid.GetFeatureReport(statusId);
                             Thread.Sleep(10);
                             if (busyReads == 2)
                             {
@@ -1011,7 +1006,7 @@ namespace UpdataFw2
         {
             this.label1.Visible = false;
             this.label12.Visible = false;
-            lbl_done.Text = ("Completed");
+            lbl_done.Text = "Completed";
             this.lbl_done.Visible = true;
         }
         public void LabelFail()
@@ -1032,10 +1027,8 @@ namespace UpdataFw2
         /// </summary>
         private byte[] CopyToBig(byte[] bBig, byte[] bSmall)
         {
-            List<byte> lSrc = new List<byte>();
-            lSrc.AddRange(bSmall);          
             bBig = Enumerable.Repeat((byte)0xFF, 1024).ToArray();         
-            lSrc.CopyTo(bBig);
+            bSmall.CopyTo(bBig, 0);
             return bBig;
 
         }
@@ -1049,8 +1042,7 @@ namespace UpdataFw2
             {
                 sum += bytes[i];
             }
-            byte crc = (byte)(sum & 0xFF);
-            return crc;
+            return (byte)(sum & 0xFF);
 
         }
         /// <summary>
@@ -1063,8 +1055,7 @@ namespace UpdataFw2
             {
                 sum += bytes[i];
             }
-            byte crc = (byte)((sum >> 8) & 0xFF);
-            return crc;
+            return (byte)((sum >> 8) & 0xFF);
 
         }
         /// <summary>
@@ -1073,8 +1064,8 @@ namespace UpdataFw2
         /// </summary>
         public string[] SplitString(string strs, int len)
         {
-            double length = (double)strs.Length;
-            string[] pieces = new string[int.Parse(Math.Ceiling(length / len).ToString())];
+            double length = strs.Length;
+            string[] pieces = new string[(int)Math.Ceiling(length / len)];
             for (int i = 0; i < pieces.Length; i++)
             {
                 // Caps the piece at what is left, so the last Substring never runs past the end.
