@@ -61,7 +61,6 @@ namespace UpdataFw2
         byte[] query = new byte[63];
         int busyReads = 0;
         int chipsStarted = 0;
-        byte[] reply = null;
         int pollCount = 0;
         int failSum = 0;
         int finishBusyCount = 0;
