@@ -78,7 +78,7 @@ namespace UpdataFw2.Tests
     }
 
     /// <summary>
-    /// Job 4: Load reads a package through the real file dialog and looks for the device.
+    /// Load reads a package through the real file dialog and looks for the device.
     /// </summary>
     [TestFixture]
     public class LoadTests : DeviceFixture

@@ -9,7 +9,7 @@ using UsbHid;
 namespace UpdataFw2.Tests
 {
     /// <summary>
-    /// Job 5: Update sends every chip's image in checked chunks to the device.
+    /// Update sends every chip's image in checked chunks to the device.
     /// </summary>
     [TestFixture]
     public class UpdateTests : DeviceFixture

@@ -50,7 +50,7 @@ namespace UpdataFw2.Tests
     }
 
     /// <summary>
-    /// Jobs 1 to 3: the main window opens, drags and minimises or closes.
+    /// The main window opens, drags and minimises or closes.
     /// </summary>
     [TestFixture]
     public class WindowTests : FormFixture
