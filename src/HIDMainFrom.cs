@@ -74,7 +74,7 @@ namespace UpdataFw2
         private delegate void PROCESSBAR(int max, int value);
         private delegate void ProcessDelegate();
         private delegate void SHOWMSG(string msg);
-        private delegate void TestTIMs();
+        private delegate void SHOWPOLLS();
 
         public HIDMainFrom()
         {
@@ -436,7 +436,7 @@ namespace UpdataFw2
 
             // A device error reply jumps back here to resend this chip's header with the same
             // chunk count.
-            A: uhid.SendFeatureReport(statusId, header);
+            SendHeader: uhid.SendFeatureReport(statusId, header);
                 Thread.Sleep(10);
                 //第二步
                 //读取USB 判断第一次状态
@@ -621,7 +621,7 @@ namespace UpdataFw2
                                 }
                             }
 
-                        B: try
+                        HandleReply: try
                             {
                                 while (true)
                                 {
@@ -764,13 +764,13 @@ namespace UpdataFw2
                                         // byte 2 stays 0x01, and the worker stops after 1000
                                         // polls.
                                         pollCount++;
-                                        this.Invoke(new TestTIMs(TestTIM));
+                                        this.Invoke(new SHOWPOLLS(LabelPolls));
                                         reply = uhid.GetFeatureReport(statusId);
                                         Thread.Sleep(10);
                                         while (reply[2] == 0x01)
                                         {
                                             pollCount++;
-                                            this.Invoke(new TestTIMs(TestTIM));
+                                            this.Invoke(new SHOWPOLLS(LabelPolls));
                                             Thread.Sleep(10);
                                             reply = uhid.GetFeatureReport(statusId);
                                             if (pollCount == 1000)
@@ -795,9 +795,9 @@ namespace UpdataFw2
                                 }
                                 return;
                             }
-                            // Resend loop of the rejected chunk. A 0x02 reply goes back to B, which
-                            // moves on or finishes the chip; a 0x01 reply or three failures in total
-                            // end it.
+                            // Resend loop of the rejected chunk. A 0x02 reply goes back to HandleReply,
+                            // which moves on or finishes the chip; a 0x01 reply or three failures in
+                            // total end it.
                             while (resending)
                             {
                                 chunkFrame = new byte[1087];
@@ -881,7 +881,7 @@ namespace UpdataFw2
                                 {
                                     failSum = 0;
                                     resending = false;
-                                    goto B;
+                                    goto HandleReply;
                                 }
                                 else if (reply[2] == 0x01)
                                 {
@@ -914,8 +914,8 @@ namespace UpdataFw2
                     {
                         //升级失败                      
                         Thread.Sleep(50);
-                        // A header rejected with 0x03 is resent through A up to three times in
-                        // total before the failure is shown.
+                        // A header rejected with 0x03 is resent through SendHeader up to three times
+                        // in total before the failure is shown.
                         while (reply[2] == 0x03)
                         {
                             failSum++;
@@ -929,7 +929,7 @@ namespace UpdataFw2
                                 return;
 
                             }
-                            goto A;
+                            goto SendHeader;
 
                         }
                         break;
@@ -969,7 +969,7 @@ namespace UpdataFw2
             }
         }
 
-        private void TestTIM()
+        private void LabelPolls()
         {
             label3.Text = pollCount.ToString();
         }
